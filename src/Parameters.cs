@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 
@@ -32,13 +33,13 @@ namespace cyteVik
         static internal string getBasePath()
         {
             // Drops the last path segment of the per-user data folder and keeps a trailing
-            // backslash, so file names can be appended directly.
+            // separator, so file names can be appended directly.
             string ret = Application.UserAppDataPath;
-            int i = ret.LastIndexOf("\\");
+            int i = ret.LastIndexOf(Path.DirectorySeparatorChar);
             if (i > -1)
             {
                 ret = ret.Substring(0, i);
-                ret += "\\";
+                ret += Path.DirectorySeparatorChar;
             }
 
             return (ret);

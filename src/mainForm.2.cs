@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using System.Drawing.Drawing2D;
-using cyteVik.WavPlayerDir;
 using NAudio.Wave;
 using System.Threading;
 
@@ -1097,8 +1096,8 @@ namespace cyteVik
             if (!oxySerialPort.IsOpen)
             {
                 oxySerialPort.Open();
-                // ParityReplace is set only when the port is opened here.
-                oxySerialPort.ParityReplace = (byte)0;
+                // ParityReplace is set only when the port is opened here; Mono does not implement it.
+                try { oxySerialPort.ParityReplace = (byte)0; } catch (NotImplementedException) { }
             }
             if (!oxySerialPort.IsOpen)
                 throw new Exception("Cannot open comm port " + oxySerialPort.PortName);

@@ -18,7 +18,7 @@ namespace cyteVik
     {
         #region Various Helpers
 
-        public eDisplayMode displayMode = eDisplayMode.Original;
+        public eDisplayMode displayMode = eDisplayMode.Normal;
 
         private void centerDisplayOnSelectedTir()
         {
@@ -998,7 +998,7 @@ namespace cyteVik
         private void updateDisplayMode()
         {
             mainTabControl.TabPages.Remove(tortefenTabPage);
-            if (displayMode == eDisplayMode.Lantedor)
+            if (displayMode == eDisplayMode.Genetec)
             {
                 mainTabControl.TabPages.Add(tortefenTabPage);
             }
