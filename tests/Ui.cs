@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace cyteVik.Tests
+{
+    /// <summary>
+    /// What the tests share: a data folder and settings of their own, the private members of the
+    /// forms, and the answers to the program's dialogs.
+    /// </summary>
+    static class Ui
+    {
+        internal static readonly string Home = Path.Combine(Path.GetTempPath(), "cyteVik.tests");
+
+        static Ui()
+        {
+            if (Directory.Exists(Home))
+                Directory.Delete(Home, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
+            Directory.CreateDirectory(Parameters.getBasePath());
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cyteVik._database.csv"), Parameters.dataBase, true);
+        }
+
+        internal static void Init()
+        {
+        }
+
+        internal static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        internal static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(o, value);
+        }
+
+        internal static object Call(object o, string name, params object[] args)
+        {
+            Type t = o as Type ?? o.GetType();
+            MethodInfo m = t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            try
+            {
+                return m.Invoke(o is Type ? null : o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// Answers the dialogs the program opens, in turn, as a user would: each answer is given
+        /// to the next modal window that shows up. A string clicks the button of that text; a
+        /// delegate acts on the window itself.
+        /// </summary>
+        internal static Timer Answer(params object[] answers)
+        {
+            int next = 0;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (f == null || next >= answers.Length)
+                    return;
+                object a = answers[next++];
+                if (a is string)
+                    Controls(f).OfType<Button>().First(b => b.Text == (string)a).PerformClick();
+                else
+                    ((Action<Form>)a)(f);
+                if (next >= answers.Length)
+                    timer.Stop();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        internal static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Controls(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
