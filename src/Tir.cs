@@ -134,6 +134,8 @@ namespace cyteVik
             selected = true;
             l.BackColor = Color.LightGray;
             p.BorderStyle = BorderStyle.FixedSingle;
+            // Mono recreates the panel on a border change and puts the drawing above the labels
+            l.BringToFront(); lInfo.BringToFront();
             p.BackColor = Color.LightGray;
             p.Invalidate();
             p.Refresh();
@@ -143,6 +145,7 @@ namespace cyteVik
             selected = false;
             l.BackColor = Color.Silver;
             p.BorderStyle = BorderStyle.None;
+            l.BringToFront(); lInfo.BringToFront();
             p.Invalidate();
             p.Refresh();
             // Restores the alternating row colour, since Select overwrote the panel background

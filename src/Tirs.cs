@@ -40,6 +40,7 @@ namespace cyteVik
             tool.IndexTir = Items.Count;
             Items.Add(t);
             t.Assign(tool);
+            t.UpdateInfos();
             return t;
         }
 
