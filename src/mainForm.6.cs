@@ -170,18 +170,31 @@ namespace cyteVik
             positionTimer.Start();
         }
 
+        /// <summary>
+        /// The start splash, until mainForm_Shown aborts its thread. An abort waits for the end
+        /// of a finally block, so the window system's calls run in finally blocks and the abort
+        /// comes while the thread sleeps.
+        /// </summary>
         private void runSplash()
         {
-            using (SplashScreen sp = new SplashScreen())
+            SplashScreen sp = null;
+            try
             {
-                try
+                try { } finally { sp = new SplashScreen(); sp.Show(); }
+                while (true)
                 {
-                    Application.Run(sp);
+                    try { } finally { Application.DoEvents(); }
+                    Thread.Sleep(20);
                 }
-                catch (ThreadAbortException)
-                {
-                    Thread.ResetAbort();
-                }
+            }
+            catch (ThreadAbortException)
+            {
+                Thread.ResetAbort();
+            }
+            finally
+            {
+                if (sp != null)
+                    sp.Dispose();
             }
         }
 

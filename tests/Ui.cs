@@ -31,6 +31,44 @@ namespace cyteVik.Tests
         {
         }
 
+        private static System.Collections.Generic.List<Timer> answering = new System.Collections.Generic.List<Timer>();
+
+        /// <summary>
+        /// The main window as the program builds it, shown.
+        /// </summary>
+        internal static mainForm Open()
+        {
+            mainForm f = new mainForm();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        /// <summary>
+        /// Closes the window without the save prompt and drops the answers left.
+        /// </summary>
+        internal static void Done(mainForm f)
+        {
+            foreach (Timer t in answering)
+                t.Stop();
+            answering.Clear();
+            Set(f, "projectModified", false);
+            f.Close();
+            f.Dispose();
+        }
+
+        /// <summary>
+        /// Types a path in the name box of a file dialog and saves or opens it.
+        /// </summary>
+        internal static Action<Form> PickFile(string path)
+        {
+            return d =>
+            {
+                Controls(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+                Controls(d).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+        }
+
         internal static T Get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
@@ -80,6 +118,7 @@ namespace cyteVik.Tests
                     timer.Stop();
             };
             timer.Start();
+            answering.Add(timer);
             return timer;
         }
 
