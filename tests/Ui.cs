@@ -122,6 +122,18 @@ namespace cyteVik.Tests
             return timer;
         }
 
+        /// <summary>
+        /// Reads the text of a message box into texts, then clicks its button.
+        /// </summary>
+        internal static Action<Form> Read(System.Collections.Generic.List<string> texts, string button = "OK")
+        {
+            return d =>
+            {
+                texts.Add(Get<string>(d, "msgbox_text"));
+                Controls(d).OfType<Button>().First(b => b.Text == button).PerformClick();
+            };
+        }
+
         internal static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
         {
             foreach (Control child in c.Controls)
