@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -25,6 +27,22 @@ namespace cyteVik
             // Example: 1 min 5.25 s gives "00:01:05.25". The days are not shown and the time is
             // cut to hundredths, so a value read back can lose precision.
             return ts.ToString("hh\\:mm\\:ss\\.ff");
+        }
+
+        /// <summary>
+        /// Opens a file or a folder with the program the desktop gives it. Mono runs only
+        /// executables this way, so elsewhere xdg-open is asked.
+        /// </summary>
+        internal static void Open(ProcessStartInfo file)
+        {
+            try
+            {
+                Process.Start(file);
+            }
+            catch (Win32Exception)
+            {
+                Process.Start("xdg-open", "\"" + file.FileName + "\"");
+            }
         }
 
         /// <summary>

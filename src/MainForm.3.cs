@@ -281,7 +281,7 @@ namespace cyteVik
             if (File.Exists(s))
             {
                 var pr = new ProcessStartInfo(s);
-                Process.Start(pr);
+                Helper.Open(pr);
                 result = true;
             }
             return result;

@@ -15,6 +15,10 @@ namespace cyteVik
     {
         static waiterForm waiter;
 
+        // The reader takes each byte for one character: Latin-1 writes each character as that
+        // byte, where the default encoding of Mono would add a UTF-8 mark before the text.
+        static readonly System.Text.Encoding textEncoding = System.Text.Encoding.GetEncoding(28591);
+
         /////////////////////////////////////////////////////////////
         // Procedures
 
@@ -203,7 +207,7 @@ namespace cyteVik
                         throw;
                     }
 
-                    zip.AddEntry("audioname.txt", System.IO.Path.GetFileName(_audioFile));
+                    zip.AddEntry("audioname.txt", System.IO.Path.GetFileName(_audioFile), textEncoding);
                     // The copy must stay open until zip.Save runs, so it is closed only after the
                     // using block.
                     zip.AddEntry("audio.aud", sr);
@@ -214,22 +218,22 @@ namespace cyteVik
                     _waiter.updateTitle("Saving shot information");
 
                     // on sauvegarde le nombre de tirs
-                    zip.AddEntry(("Tirs.txt"), (_tirs.Items.Count.ToString()));
+                    zip.AddEntry(("Tirs.txt"), (_tirs.Items.Count.ToString()), textEncoding);
                     for (int i = 0; i < _tirs.Count; i++)
                     {
                         string str = Helper.SerializeObject(_tirs.Items[i].Item, _tirs.Items[i].Item.GetType());
                         // The type name stored as entry comment is what loading uses to rebuild
                         // the right shot class.
-                        zip.AddEntry("Tir_" + i + "_content.xml", str).Comment = _tirs.Items[i].Item.GetType().ToString();
+                        zip.AddEntry("Tir_" + i + "_content.xml", str, textEncoding).Comment = _tirs.Items[i].Item.GetType().ToString();
                     }
                 }
                 else
-                    zip.AddEntry(("Tirs.txt"), ("0"));
+                    zip.AddEntry(("Tirs.txt"), ("0"), textEncoding);
 
                 _waiter.updateTitle("Saving parameters");
 
                 string st = Helper.StaticSave(typeof(Parameters));
-                zip.AddEntry("Parameters.xml", st);
+                zip.AddEntry("Parameters.xml", st, textEncoding);
 
                 _waiter.updateTitle("Storing file");
 

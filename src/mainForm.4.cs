@@ -437,8 +437,8 @@ namespace cyteVik
                 {
                     return;
                 }
-                Process.Start(new ProcessStartInfo(csvfilebytool));
-                Process.Start(new ProcessStartInfo(csvfilebyligne));
+                Helper.Open(new ProcessStartInfo(csvfilebytool));
+                Helper.Open(new ProcessStartInfo(csvfilebyligne));
             }
         }
 
@@ -907,7 +907,7 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
 
         private void dataBaseToolStrip_Click(object sender, EventArgs e)
         {
-            Process.Start(Parameters.getBasePath());
+            Helper.Open(new ProcessStartInfo(Parameters.getBasePath()));
         }
 
         private void positionTimer_Tick(object sender, EventArgs e)

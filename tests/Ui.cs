@@ -23,6 +23,13 @@ namespace cyteVik.Tests
                 Directory.Delete(Home, true);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
+            CopyDatabase();
+        }
+
+        // apart, so that Parameters is set up when this runs, after the folders are changed
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void CopyDatabase()
+        {
             Directory.CreateDirectory(Parameters.getBasePath());
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cyteVik._database.csv"), Parameters.dataBase, true);
         }
