@@ -166,8 +166,49 @@ namespace cyteVik
             updateTimeLine();
             updateCaption();
 
+            // les marques [ ] ( de la barre des temps se déplacent à la souris
+            foreach (Label mark in new Label[] { leftVisuLabel, rightVisuLabel, leftAudioLabel })
+            {
+                Helper.InitMover(mark, Helper.Direction.Horizontal);
+                mark.MouseUp += timeLineMark_MouseUp;
+            }
+
             runnerTimer.Start();
             positionTimer.Start();
+        }
+
+        /// <summary>
+        /// A mark dropped on the time line sets its time at the time line's scale: [ the start
+        /// and ] the end of the shown span, or both at once with Alt; ( the audio start, with
+        /// Ctrl+Shift only.
+        /// </summary>
+        private void timeLineMark_MouseUp(object sender, MouseEventArgs e)
+        {
+            Label mark = (Label)sender;
+            // InitMover leaves the new place in Tag once the mark has moved
+            if (mark.Tag is int && (int)mark.Tag == mark.Left)
+            {
+                TimeSpan t = Parameters.PositionEcranToTotalTimeSpan(mark.Left + mark.Width / 2);
+                if (mark == leftAudioLabel)
+                {
+                    if (LeftAudio)
+                        Parameters.audioStart = t;
+                }
+                else if (LeftAlt)
+                {
+                    TimeSpan shift = t.Subtract(mark == leftVisuLabel ? Parameters.visuStart : Parameters.visuStop);
+                    Parameters.visuStart = Parameters.visuStart.Add(shift);
+                    Parameters.visuStop = Parameters.visuStop.Add(shift);
+                }
+                else if (mark == leftVisuLabel)
+                    Parameters.visuStart = t;
+                else
+                    Parameters.visuStop = t;
+            }
+            LeftAlt = false;
+            LeftAudio = false;
+            updateMaximumDuration();
+            updateTimeLine();
         }
 
         /// <summary>

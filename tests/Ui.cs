@@ -48,7 +48,29 @@ namespace cyteVik.Tests
             mainForm f = new mainForm();
             f.Show();
             Application.DoEvents();
+            unexpected.Clear();
+            watchdog.Interval = 4000;
+            watchdog.Start();
             return f;
+        }
+
+        // a dialog that no answer waits for is closed, so that the test fails instead of hanging
+        private static System.Collections.Generic.List<string> unexpected = new System.Collections.Generic.List<string>();
+        private static Timer watchdog = NewWatchdog();
+
+        private static Timer NewWatchdog()
+        {
+            Timer t = new Timer();
+            t.Tick += delegate
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (d == null || answering.Any(a => a.Enabled))
+                    return;
+                FieldInfo text = d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                unexpected.Add(d.Text + " " + (text == null ? string.Empty : text.GetValue(d)));
+                d.Close();
+            };
+            return t;
         }
 
         /// <summary>
@@ -59,9 +81,11 @@ namespace cyteVik.Tests
             foreach (Timer t in answering)
                 t.Stop();
             answering.Clear();
+            watchdog.Stop();
             Set(f, "projectModified", false);
             f.Close();
             f.Dispose();
+            Assert.Empty(unexpected);
         }
 
         /// <summary>
