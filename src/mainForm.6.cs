@@ -170,6 +170,7 @@ namespace cyteVik
             foreach (Label mark in new Label[] { leftVisuLabel, rightVisuLabel, leftAudioLabel })
             {
                 Helper.InitMover(mark, Helper.Direction.Horizontal);
+                mark.MouseDown += delegate (object sender, MouseEventArgs e) { ((Control)sender).Tag = null; };
                 mark.MouseUp += timeLineMark_MouseUp;
             }
 
@@ -185,10 +186,11 @@ namespace cyteVik
         private void timeLineMark_MouseUp(object sender, MouseEventArgs e)
         {
             Label mark = (Label)sender;
-            // InitMover leaves the new place in Tag once the mark has moved
-            if (mark.Tag is int && (int)mark.Tag == mark.Left)
+            // InitMover leaves the new place in Tag once the mark has moved (the time line's
+            // paint puts the mark back at its time meanwhile)
+            if (mark.Tag is int)
             {
-                TimeSpan t = Parameters.PositionEcranToTotalTimeSpan(mark.Left + mark.Width / 2);
+                TimeSpan t = Parameters.PositionEcranToTotalTimeSpan((int)mark.Tag + mark.Width / 2);
                 if (mark == leftAudioLabel)
                 {
                     if (LeftAudio)
