@@ -1,0 +1,33 @@
+/*
+ * Stand-in for the serial cable of the firing module, preloaded (LD_PRELOAD) into the
+ * program and the tests. Mono's SerialPort asks the port for its modem lines (TIOCMGET,
+ * TIOCMSET, TIOCMBIS, TIOCMBIC); a pseudo-terminal has none and refuses with ENOTTY, so
+ * Open fails. Here those requests succeed on a terminal, with every line up.
+ */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <errno.h>
+#include <stdarg.h>
+#include <sys/ioctl.h>
+#include <unistd.h>
+
+int ioctl(int fd, unsigned long request, ...)
+{
+    static int (*real)(int, unsigned long, ...);
+    va_list ap;
+    va_start(ap, request);
+    void *arg = va_arg(ap, void *);
+    va_end(ap);
+    if (real == NULL)
+        real = (int (*)(int, unsigned long, ...))dlsym(RTLD_NEXT, "ioctl");
+    int r = real(fd, request, arg);
+    if (r == -1 && errno == ENOTTY && isatty(fd) &&
+        (request == TIOCMGET || request == TIOCMSET || request == TIOCMBIS || request == TIOCMBIC))
+    {
+        if (request == TIOCMGET)
+            *(int *)arg = TIOCM_DTR | TIOCM_RTS | TIOCM_CTS | TIOCM_DSR | TIOCM_CD;
+        errno = 0;
+        return 0;
+    }
+    return r;
+}
