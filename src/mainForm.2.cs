@@ -1114,7 +1114,7 @@ namespace cyteVik
                 checkPort();
                 oxy_demandeConnexion();
                 byte val = oxy_readEEPROM((uint)eepromNumericUpDown.Value);
-                log_d("@0x" + eepromNumericUpDown.Value.ToString("X4") + " = " + val.ToString());
+                log_d("@0x" + ((int)eepromNumericUpDown.Value).ToString("X4") + " = " + val.ToString());
                 oxy_finConnexion();
             }
             catch (Exception ex)

@@ -133,13 +133,15 @@ namespace cyteVik.Tests
         internal static Timer Answer(params object[] answers)
         {
             int next = 0;
+            Form answered = null;
             Timer timer = new Timer();
             timer.Interval = 200;
             timer.Tick += delegate
             {
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                if (f == null || next >= answers.Length)
+                if (f == null || f == answered || next >= answers.Length)
                     return;
+                answered = f;
                 object a = answers[next++];
                 if (a is string)
                     Controls(f).OfType<Button>().First(b => b.Text == (string)a).PerformClick();
