@@ -22,8 +22,8 @@ namespace cyteVik
             progressBar.Dock = DockStyle.Bottom;
             Controls.Add(titleLabel);
             Controls.Add(progressBar);
-            ClientSize = new Size(400, 70);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            ClientSize = new Size(400, 70);
             StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
             ControlBox = false;
