@@ -30,8 +30,8 @@ namespace cyteVik
         }
 
         /// <summary>
-        /// Opens a file or a folder with the program the desktop gives it. Mono runs only
-        /// executables this way, so elsewhere xdg-open is asked.
+        /// Opens a file or a folder with the program the desktop gives it. Mono starts only
+        /// executables this way, so where that fails xdg-open is asked.
         /// </summary>
         internal static void Open(ProcessStartInfo file)
         {
