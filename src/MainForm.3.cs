@@ -333,9 +333,9 @@ namespace cyteVik
                 gdOK = saveProjectWithName(projectName);
             }
 
-            // projectModified is cleared even when the save or the Save As dialog did not succeed,
-            // so a cancelled Save As also drops the modified mark.
-            projectModified = false;
+            // Only a save that succeeded clears projectModified, so a cancelled Save As keeps it.
+            if (gdOK)
+                projectModified = false;
             updateCaption();
             return gdOK;
         }
@@ -456,8 +456,8 @@ namespace cyteVik
 
         private void loadProject(string file)
         {
-            // The current project is cleared before reading, so a failed load leaves an empty
-            // project that still takes the chosen file name.
+            // The current project is cleared before reading, and the chosen file name is taken
+            // only when the file was read, so a failed load leaves an empty default project.
             clearProject();
             ToolBase[] lTir = null;
 
@@ -465,6 +465,7 @@ namespace cyteVik
             try
             {
                 Serialiseur.LoadFromFile(file, ref mp3File, ref stream, ref lTir, waiter);
+                projectName = file;
             }
             catch (Exception exp)
             {
@@ -512,7 +513,6 @@ namespace cyteVik
                     this.topsPanel.ResumeLayout();
                 }
             }
-            projectName = file;
             updateCaption();
 
             // Forced reorder after load puts the new panels in order and docks them even if the

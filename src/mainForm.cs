@@ -415,6 +415,7 @@ namespace cyteVik
 
                 dataCache = null;
                 dataCache = new byte[totalFileLength];
+                displayCacheMin = null;
 
                 volumeStream.Position = 0;
                 readOffset = 0;
@@ -493,6 +494,12 @@ namespace cyteVik
                 autoSaveComboBox_SelectedIndexChanged(null, null);
                 updateCaption();
             }
+            catch
+            {
+                CloseWaveOut();
+                runnerTimer.Start();
+                throw;
+            }
             finally
             {
                 StopWaiting();
@@ -515,8 +522,8 @@ namespace cyteVik
 
         private void updateMaximumDuration()
         {
-            // durationMax becomes the later of the audio end plus 5 s and the end of the last cue;
-            // the timeline is redrawn only when it changed.
+            // durationMax becomes the later of the audio end plus 5 s and the end of the last cue,
+            // or stays as it is with neither; the timeline is redrawn only when it changed.
             TimeSpan duration = Parameters.durationMax;
             TimeSpan maxChrono = TimeSpan.MinValue;
 
@@ -530,7 +537,8 @@ namespace cyteVik
             {
                 maxTir = TimeSpan.FromTicks(Math.Max(maxTir.Ticks, tirs.Items[incItem].Item.getAbsoluteEnd().Ticks));
             }
-            Parameters.durationMax = TimeSpan.FromTicks(Math.Max(maxChrono.Ticks, maxTir.Ticks));
+            if (waveOut != null || tirs.Count > 0)
+                Parameters.durationMax = TimeSpan.FromTicks(Math.Max(maxChrono.Ticks, maxTir.Ticks));
 
             if (duration != Parameters.durationMax)
             {
@@ -834,11 +842,10 @@ namespace cyteVik
                 {
                     TimeSpan timeNextEvent = nextTir.Item.getAbsoluteStart().Subtract(runManager.CurrentRunner);
 
-                    // While a delay is pending, now minus fireworksWaitUntil is negative, so the
-                    // countdown grows by the remaining wait.
+                    // While a delay is pending, the countdown grows by the remaining wait.
                     if (fireworksWaitUntil.CompareTo(DateTime.MinValue) != 0)
                     {
-                        timeNextEvent = timeNextEvent.Add(now.Subtract(fireworksWaitUntil));
+                        timeNextEvent = timeNextEvent.Add(fireworksWaitUntil.Subtract(now));
                     }
 
                     nextEventLabel.Text = "[" + nextTir.Item.IndexTir + "] :" + nextTir.Item.Name + " " + Helper.ToNiceTime(nextTir.Item.getAbsoluteStart()) + Environment.NewLine + nextTir.Item.getEffectInfo();

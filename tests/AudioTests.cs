@@ -17,15 +17,15 @@ namespace cyteVik.Tests
             Ui.Init();
         }
 
-        // une seconde de sinus stéréo à mi-amplitude
-        internal static string Wav(string name)
+        // une seconde de sinus stéréo à mi-amplitude, muette pendant ses silent premiers échantillons
+        internal static string Wav(string name, int silent = 0)
         {
             string file = Path.Combine(Ui.Home, name + ".wav");
             using (WaveFileWriter w = new WaveFileWriter(file, new WaveFormat(44100, 16, 2)))
             {
                 for (int i = 0; i < 44100; i++)
                 {
-                    short v = (short)(16384 * Math.Sin(2 * Math.PI * 440 * i / 44100));
+                    short v = i < silent ? (short)0 : (short)(16384 * Math.Sin(2 * Math.PI * 440 * i / 44100));
                     w.WriteSample(v / 32768f);
                     w.WriteSample(v / 32768f);
                 }
@@ -115,6 +115,72 @@ namespace cyteVik.Tests
             }
             finally
             {
+                Ui.Done(f);
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNotAudioIsRefusedAndTheWindowStays()
+        {
+            mainForm f = Ui.Open();
+            string file = Path.Combine(Ui.Home, "text.wav");
+            File.WriteAllText(file, "not a track");
+            try
+            {
+                System.Collections.Generic.List<string> said = new System.Collections.Generic.List<string>();
+                Ui.Answer(Ui.Read(said));
+                Ui.Call(f, "loadmp3File", file);
+                Assert.Single(said);
+                Assert.Null(Ui.Get<WaveOut>(f, "waveOut"));
+                Ui.Get<PictureBox>(f, "timeLinePictureBox").Refresh();
+                Assert.Equal("00:01:00.00", Ui.Get<Label>(f, "stopLabel").Text);
+
+                Ui.Call(f, "loadmp3File", Wav("next"));
+                Assert.Equal((44100 + 1) * 8, Ui.Get<byte[]>(f, "dataCache").Length);
+            }
+            finally
+            {
+                Ui.Done(f);
+            }
+        }
+
+        [Fact]
+        public void ASecondTrackOfTheSameLengthShowsItsOwnWaveform()
+        {
+            mainForm f = Opened(Wav("sounding"));
+            PictureBox wave = Ui.Get<PictureBox>(f, "audioPictureBox");
+            try
+            {
+                int h = wave.Height;
+                AssertBand(f, wave, 0, h / 4, h / 4 - 1);
+                Ui.Call(f, "loadmp3File", Wav("silent first", 24000));
+                AssertBand(f, wave, 0, h / 4, 0);
+            }
+            finally
+            {
+                Ui.Done(f);
+            }
+        }
+
+        [Fact]
+        public void TheAudioStartOfAnEmptyShowKeepsItsLength()
+        {
+            mainForm f = Ui.Open();
+            try
+            {
+                TextBox start = Ui.Get<TextBox>(f, "audioStartTextBox");
+                start.Text = "00:00:02";
+                Ui.Call(f, "audioStartTextBox_KeyUp", start, new KeyEventArgs(Keys.Return));
+                Assert.Equal(TimeSpan.FromSeconds(2), Parameters.audioStart);
+                Assert.Equal("00:01:00.00", Ui.Get<Label>(f, "stopLabel").Text);
+                Ui.Get<PictureBox>(f, "timeLinePictureBox").Refresh();
+
+                Ui.Get<ToolStripButton>(f, "toolStripButton9").PerformClick();
+                Assert.Equal(TimeSpan.FromSeconds(30), Ui.Get<Tirs>(f, "tirs").Items[0].Item.StartTime);
+            }
+            finally
+            {
+                Parameters.audioStart = TimeSpan.Zero;
                 Ui.Done(f);
             }
         }

@@ -353,6 +353,36 @@ namespace cyteVik.Tests
         }
 
         [Fact]
+        public void DuringADelayTheCountdownAddsTheWaitLeft()
+        {
+            using (Module module = new Module())
+            {
+                mainForm f = OpenOn(module);
+                Label countdown = Ui.Get<Label>(f, "countDownLabel");
+                try
+                {
+                    ToolBase pause = CheckReportExportTests.At(new DelayTool(), 0.3);
+                    pause.Duration = TimeSpan.FromSeconds(2);
+                    Add(f, pause, CheckReportExportTests.Bomb("a", 1.3, 1));
+                    Ui.Get<Button>(f, "feuxSimulStartButton").PerformClick();
+                    RunUntil(() => Ui.Get<DateTime>(f, "fireworksWaitUntil") != DateTime.MinValue);
+                    Ui.Call(f, "progressionRunner");
+                    double first = TimeSpan.Parse(countdown.Text).TotalSeconds;
+                    Assert.InRange(first, 2.7, 3.05);
+                    RunUntil(() => Ui.Get<DateTime>(f, "fireworksWaitUntil").Subtract(DateTime.Now).TotalSeconds < 1);
+                    Assert.InRange(TimeSpan.Parse(countdown.Text).TotalSeconds, 1.7, 2.1);
+                    RunUntil(() => Ui.Get<DateTime>(f, "fireworksWaitUntil") == DateTime.MinValue);
+                    Ui.Answer("Yes");
+                    Ui.Get<Button>(f, "cancelFireworksButton").PerformClick();
+                }
+                finally
+                {
+                    Ui.Done(f);
+                }
+            }
+        }
+
+        [Fact]
         public void TheProtocolFramesItsCommandsAndChecksItsAddresses()
         {
             using (Module module = new Module())

@@ -110,6 +110,58 @@ namespace cyteVik.Tests
         }
 
         [Fact]
+        public void ACancelledSaveAsKeepsTheShowModified()
+        {
+            mainForm f = Ui.Open();
+            try
+            {
+                Ui.Get<ToolStripButton>(f, "toolStripButton9").PerformClick();
+                Ui.Answer("Cancel");
+                Ui.Get<ToolStripSplitButton>(f, "saveProjectToolStripSplitButton").PerformButtonClick();
+                Assert.Contains("(*)", f.Text);
+
+                Ui.Answer("Cancel");
+                f.Close();
+                Assert.False(f.IsDisposed);
+            }
+            finally
+            {
+                Ui.Done(f);
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNotAProjectLeavesTheDefaultName()
+        {
+            mainForm f = Ui.Open();
+            string file = Path.Combine(Ui.Home, "bad.zip_opc");
+            File.WriteAllText(file, "not a project");
+            try
+            {
+                System.Collections.Generic.List<string> said = new System.Collections.Generic.List<string>();
+                Ui.Answer(Ui.Read(said));
+                Ui.Call(f, "loadProject", file);
+                Assert.Single(said);
+                Assert.Contains(Langue.defaultProjectName, f.Text);
+
+                // l'enregistrement passe par « enregistrer sous », et le fichier reste tel quel
+                bool asked = false;
+                Ui.Answer((Action<Form>)(d =>
+                {
+                    asked = true;
+                    Ui.Controls(d).OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                }));
+                Ui.Get<ToolStripSplitButton>(f, "saveProjectToolStripSplitButton").PerformButtonClick();
+                Assert.True(asked);
+                Assert.Equal("not a project", File.ReadAllText(file));
+            }
+            finally
+            {
+                Ui.Done(f);
+            }
+        }
+
+        [Fact]
         public void TheAutoSaveWritesABackupWhileEditingAndStopped()
         {
             mainForm f = Ui.Open();
