@@ -151,6 +151,30 @@ namespace cyteVik.Tests
         }
 
         [Fact]
+        public void ThePortOpensAgainAfterTheProgramClosedIt()
+        {
+            List<string> said = new List<string>();
+            using (Module module = new Module())
+            {
+                Properties.Settings.Default.comport = module.Port;
+                foreach (int run in new[] { 0, 1 })
+                {
+                    mainForm f = Ui.Open();
+                    try
+                    {
+                        Ui.Answer(Ui.Read(said));
+                        Click(f, "configurationTabPage", "checkButton");
+                        Assert.StartsWith("Type:OXY", said[run]);
+                    }
+                    finally
+                    {
+                        Ui.Done(f);
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void TheModuleTabActsAndLogs()
         {
             using (Module module = new Module())
