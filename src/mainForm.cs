@@ -356,6 +356,13 @@ namespace cyteVik
             }
             catch (Exception ex)
             {
+                // a refused track leaves no track behind, as clearProject does
+                mp3File = string.Empty;
+                if (mp3Stream != null)
+                {
+                    mp3Stream.Close();
+                    mp3Stream = null;
+                }
                 CYMessageBox.Show(ex.Message);
             }
         }

@@ -135,6 +135,17 @@ namespace cyteVik.Tests
                 Ui.Get<PictureBox>(f, "timeLinePictureBox").Refresh();
                 Assert.Equal("00:01:00.00", Ui.Get<Label>(f, "stopLabel").Text);
 
+                // the refused file is not the show's music: the show saved after it opens again
+                Tirs tirs = Ui.Get<Tirs>(f, "tirs");
+                tirs.Add(CheckReportExportTests.At(new DelayTool(), 3));
+                string show = Path.Combine(Ui.Home, "refused.zip_opc");
+                Assert.True((bool)Ui.Call(f, "saveProjectWithName", show));
+                Ui.Answer(Ui.Read(said));
+                Ui.Call(f, "loadProject", show);
+                Assert.Equal(2, said.Count);
+                Assert.IsType<DelayTool>(Assert.Single(tirs.Items).Item);
+                Assert.Equal(show, Ui.Get<string>(f, "projectName"));
+
                 Ui.Call(f, "loadmp3File", Wav("next"));
                 Assert.Equal((44100 + 1) * 8, Ui.Get<byte[]>(f, "dataCache").Length);
             }
