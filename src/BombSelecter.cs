@@ -122,10 +122,8 @@ namespace cyteVik
                             {
                                 currentIndex++;
 
-                                // Integer division makes currentIndex / countForLines 0 on every
-                                // line but the last, where it is 1, so the progress value stays at
-                                // 0 and the adding of 0.5 does not change it.
-                                int newPos = (int)(0.5 + (currentIndex / countForLines));
+                                // The progress is a rounded percentage of the lines read.
+                                int newPos = (int)(0.5 + (100.0 * currentIndex / countForLines));
                                 if (newPos != dialogPos)
                                 {
                                     dialogPos = newPos;
@@ -386,10 +384,12 @@ namespace cyteVik
                     currentIndex = Math.Min(bombListView.Items.Count - 1, currentIndex + 1);
                 }
 
-                // An empty list makes currentIndex -1 on Next or Down, and this indexer then
-                // throws.
-                bombListView.Items[currentIndex].Selected = true;
-                bombListView.EnsureVisible(currentIndex);
+                // An empty list has no row to select.
+                if (bombListView.Items.Count > 0)
+                {
+                    bombListView.Items[currentIndex].Selected = true;
+                    bombListView.EnsureVisible(currentIndex);
+                }
                 e.SuppressKeyPress = true;
                 return;
             }

@@ -89,7 +89,7 @@ namespace cyteVik
                 // becomes the container's new Left or Top, whichever was changed last.
                 container.Tag = (direction == Direction.Horizontal) ? e.X : e.Y;
                 control.Capture = true;
-                control.Cursor = Cursors.SizeWE;
+                control.Cursor = (direction == Direction.Vertical) ? Cursors.SizeNS : Cursors.SizeWE;
             });
             control.MouseUp += new MouseEventHandler(delegate(Object sender, MouseEventArgs e)
             {
@@ -159,10 +159,9 @@ namespace cyteVik
                 memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
                 XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
 
-                // A decoded UTF-8 byte-order mark shows up as the first character of the string;
-                // the check targets "?", so what is removed depends on how that first character
-                // decodes.
-                if (XmlizedString.StartsWith("?"))
+                // The UTF-8 byte-order mark that the writer puts first decodes to the character
+                // U+FEFF, which is removed.
+                if (XmlizedString.StartsWith("\uFEFF", StringComparison.Ordinal))
                 {
                     XmlizedString = XmlizedString.Substring(1);
                 }

@@ -103,10 +103,10 @@ namespace cyteVik
             // lastTimeLineUp is set by MouseUp, which fires before DoubleClick, so it holds the
             // position of the double click.
             var rpos = Parameters.PositionEcranToTotalTimeSpan(lastTimeLineUp.X);
-            // Half the visible width is kept around the clicked time, with at least 0.25 s on each
-            // side. Example: a visible span of 10 s centred on 42 s becomes 37–47 s, which zooms
-            // in by a factor of two.
-            var delta = TimeSpan.FromSeconds(Math.Max(sw.TotalSeconds / 2.0, 0.25));
+            // A quarter of the visible width is kept on each side of the clicked time, with at
+            // least 0.25 s. Example: a visible span of 10 s clicked at 42 s becomes 39.5–44.5 s,
+            // which zooms in by a factor of two.
+            var delta = TimeSpan.FromSeconds(Math.Max(sw.TotalSeconds / 4.0, 0.25));
             Parameters.visuStart = rpos.Subtract(delta);
             Parameters.visuStop = rpos.Add(delta);
             updateTimeLine();
@@ -353,23 +353,24 @@ namespace cyteVik
                 startWaiting(Langue.saving + " " + Path.GetFileName(pName));
                 waiter.updateProgress(0);
 
-                if (File.Exists(pName))
+                if (File.Exists(pName) && !pName.EndsWith("auto"))
                 {
                     waiter.updateTitle(Langue.backup + " " + Path.GetFileName(pName));
                     // The previous file is copied to a .zip_opc_bak beside it and overwritten each
-                    // time, so only the last saved version is kept as a backup.
+                    // time, so only the last saved version is kept as a backup. An automatic
+                    // backup would take the same name, so it makes none.
                     File.Copy(pName, Path.ChangeExtension(pName, ".zip_opc_bak"), true);
                 }
 
                 try
                 {
-                    // A failed serialisation is caught without a message; the caller only sees
-                    // gdOK false.
+                    // A failed serialisation shows its message, and the caller sees gdOK false.
                     Serialiseur.SaveToFile(pName, ref mp3File, ref mp3Stream, ref tirs, waiter);
                     gdOK = true;
                 }
-                catch (Exception)
+                catch (Exception exp)
                 {
+                    CYMessageBox.Show(exp.Message);
                 }
 
             }

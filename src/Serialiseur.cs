@@ -15,9 +15,11 @@ namespace cyteVik
     {
         static waiterForm waiter;
 
-        // The reader takes each byte for one character: Latin-1 writes each character as that
-        // byte, where the default encoding of Mono would add a UTF-8 mark before the text.
-        static readonly System.Text.Encoding textEncoding = System.Text.Encoding.GetEncoding(28591);
+        // Text entries are written as UTF-8 without a mark, so that every character is kept. The
+        // reader takes them as UTF-8, and an entry that is not UTF-8, written one byte a
+        // character by an earlier version, as Latin-1.
+        static readonly System.Text.Encoding textEncoding = new System.Text.UTF8Encoding(false, true);
+        static readonly System.Text.Encoding oneByteEncoding = System.Text.Encoding.GetEncoding(28591);
 
         /////////////////////////////////////////////////////////////
         // Procedures
@@ -120,7 +122,8 @@ namespace cyteVik
           
             //fichier intermédiaire entre le .zip et la mémoire : c'est dégueulasse. 
             // bon s'il pouvait dézipper direct en mémoire ça serait quand même mieux;
-            var sfile = new FileStream(System.IO.Path.GetTempFileName(), System.IO.FileMode.Create);
+            // The temporary file goes when the stream is closed.
+            var sfile = new FileStream(System.IO.Path.GetTempFileName(), System.IO.FileMode.Create, FileAccess.ReadWrite, FileShare.None, 4096, FileOptions.DeleteOnClose);
             ze.Extract(sfile);    
 
             return (sfile);
@@ -155,10 +158,13 @@ namespace cyteVik
 
             string ret = string.Empty;
 
-            // Each byte becomes one char, so only single-byte text round-trips unchanged.
-            foreach (byte b in st)
+            try
             {
-                ret += (char)b;
+                ret = textEncoding.GetString(st);
+            }
+            catch (System.Text.DecoderFallbackException)
+            {
+                ret = oneByteEncoding.GetString(st);
             }
 
             return(ret);

@@ -426,17 +426,17 @@ namespace cyteVik
             int w = timeLinePictureBox.Width;
 
             // Each label is centred on its time's share of the full duration and then clamped
-            // inside the bar; e.g. 30 s of 120 s on a 400 px bar centres at 100 px. The right-hand
-            // clamp uses the width of visuStopLabel for all three labels.
+            // inside the bar by its own width; e.g. 30 s of 120 s on a 400 px bar centres at
+            // 100 px.
             int centre = (int)(0.5 + w * (Parameters.visuStart.TotalMilliseconds / Parameters.durationMax.TotalMilliseconds) - (visuStartLabel.Width / 2));
 
-            visuStartLabel.Left = Math.Max(0, Math.Min(w - visuStopLabel.Width, centre));
+            visuStartLabel.Left = Math.Max(0, Math.Min(w - visuStartLabel.Width, centre));
 
             centre = (int)(0.5 + w * (Parameters.visuStop.TotalMilliseconds / Parameters.durationMax.TotalMilliseconds) - (visuStopLabel.Width / 2));
             visuStopLabel.Left = Math.Max(0, Math.Min(w - visuStopLabel.Width, centre));
 
             centre = (int)(0.5 + w * (Parameters.audioStart.TotalMilliseconds / Parameters.durationMax.TotalMilliseconds) - (AudioLabel.Width / 2));
-            AudioLabel.Left = Math.Max(0, Math.Min(w - visuStopLabel.Width, centre));
+            AudioLabel.Left = Math.Max(0, Math.Min(w - AudioLabel.Width, centre));
 
             timeLinePictureBox.Invalidate();
             audioPictureBox.Invalidate();
@@ -577,9 +577,13 @@ namespace cyteVik
 
                 int pictureWidth = audioPictureBox.Width;
 
-                // Returning here skips ResumeLayout and the GInside decrement, so the counter
-                // stays raised after any paint on a control 10 pixels wide or less.
-                if (pictureWidth <= 10) return;
+                // A control 10 pixels wide or less is only cleared.
+                if (pictureWidth <= 10)
+                {
+                    audioPictureBox.ResumeLayout();
+                    GInside--;
+                    return;
+                }
 
                 if (waveOut != null)
                 {
@@ -981,9 +985,8 @@ namespace cyteVik
         /// <returns></returns>
         byte[] oxy_readExternalEEPROM(uint adresse, byte count)
         {
-            // The check rejects 65535 too, although the message says addresses below 65536 are
-            // allowed.
-            if (adresse >= 65535) throw new Exception("EEPROM adress range, must be < 65536 instead of " + adresse.ToString());
+            // Addresses are 16 bits, so below 65536.
+            if (adresse > 65535) throw new Exception("EEPROM adress range, must be < 65536 instead of " + adresse.ToString());
 
             string strAddr = Convert.ToString((int)adresse, 16);
             strAddr = strAddr.PadLeft(4, '0').ToUpper();
@@ -1001,6 +1004,9 @@ namespace cyteVik
             cmd[5] = (byte)strAddr[0];
             cmd[6] = (byte)strAddr[1];
             string resp = oxy_transaction(cmd, count);
+            // A single byte comes back as its decimal text.
+            if (count == 1)
+                return new byte[] { Convert.ToByte(resp) };
             // Returns null when the reply length does not match count; each character's code is
             // one data byte.
             if (resp.Length == count)

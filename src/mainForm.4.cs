@@ -572,9 +572,10 @@ namespace cyteVik
                                 }
                                 else if (t.GetType() == typeof(UserTool))
                                 {
-                                    // A user pause writes no new values into br, so the previous
-                                    // record's bytes are written again for this slot.
+                                    // A user pause takes no slot: the 0x20 flag of the next
+                                    // record marks it, and that record's gap runs from it.
                                     mem = true;
+                                    continue;
                                 }
                                 for (int j = 0; j < 4; j++)
                                 {
@@ -623,8 +624,8 @@ namespace cyteVik
                                     }
                             }
                             // The connection is closed only on success; on an exception the catch
-                            // logs and the finally only releases the refresh lock and waiting
-                            // screen.
+                            // logs and shows the error, and the finally only releases the refresh
+                            // lock and waiting screen.
                             oxy_writeExternalEEPROM(baseAdress, data,true);
                             this.oxy_finConnexion();
                             CYMessageBox.Show(Langue.progDone);
@@ -632,6 +633,7 @@ namespace cyteVik
                         catch (Exception ex)
                         {
                             log_d(ex.Message);
+                            CYMessageBox.Show(ex.Message);
                         }
                         finally
                         {
@@ -740,7 +742,6 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
                         if (i == 0 || mem == true)
                         {
                             sound = (int)0;
-                            mem = false;
                         }
                         // Only bombs produce output lines; delays and other items are counted in
                         // suppReal and delays are listed to the user as unavailable.
@@ -749,6 +750,7 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
                             var bom = (t as BombTool);
                             output.Add(bom.Ligne + " ; " + sound + " ; " + (timing / 10d) + " ; " + bom.Name + " (" + bom.Information + ")");
                             suppShot++;
+                            mem = false;
                         }
                         else
                         {

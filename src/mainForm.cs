@@ -232,7 +232,7 @@ namespace cyteVik
         NAudio.Wave.WaveStream CreateInputStream(string fileName, System.IO.Stream stream)
         {
             WaveChannel32 inputStream;
-            if (fileName.EndsWith(".wav"))
+            if (fileName.EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
             {
                 NAudio.Wave.WaveStream readerStream = new WaveFileReader(stream);
                 if (readerStream.WaveFormat.Encoding != WaveFormatEncoding.Pcm)
@@ -247,7 +247,7 @@ namespace cyteVik
                 }
                 inputStream = new WaveChannel32(readerStream);
             }
-            else if (fileName.EndsWith(".mp3"))
+            else if (fileName.EndsWith(".mp3", StringComparison.OrdinalIgnoreCase))
             {
                 NAudio.Wave.WaveStream readerStream = new Mp3FileReader(stream);
                 NAudio.Wave.WaveStream pcmStream = WaveFormatConversionStream.CreatePcmStream(readerStream);
@@ -266,7 +266,7 @@ namespace cyteVik
         NAudio.Wave.WaveStream CreateInputStream(string fileName)
         {
             WaveChannel32 inputStream;
-            if (fileName.EndsWith(".wav"))
+            if (fileName.EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
             {
                 NAudio.Wave.WaveStream readerStream = new WaveFileReader(fileName);
                 if (readerStream.WaveFormat.Encoding != WaveFormatEncoding.Pcm)
@@ -281,7 +281,7 @@ namespace cyteVik
                 }
                 inputStream = new WaveChannel32(readerStream);
             }
-            else if (fileName.EndsWith(".mp3"))
+            else if (fileName.EndsWith(".mp3", StringComparison.OrdinalIgnoreCase))
             {
                 NAudio.Wave.WaveStream readerStream = new Mp3FileReader(fileName);
                 NAudio.Wave.WaveStream pcmStream = WaveFormatConversionStream.CreatePcmStream(readerStream);
@@ -351,7 +351,7 @@ namespace cyteVik
                     mp3Stream.Close();
                     mp3Stream = null;
                 }
-                mp3Stream = new System.IO.FileStream(mp3File, System.IO.FileMode.Open);
+                mp3Stream = new System.IO.FileStream(mp3File, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 loadmp3FromStream(mp3Stream);
             }
             catch (Exception ex)

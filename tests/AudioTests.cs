@@ -44,7 +44,10 @@ namespace cyteVik.Tests
         [Fact]
         public void AnOpenedMp3GivesTheWaveformOfItsLengthAndChannels()
         {
-            mainForm f = Opened(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "tone.mp3"));
+            // l'extension se lit sans tenir compte de la casse
+            string track = Path.Combine(Ui.Home, "tone.MP3");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "tone.mp3"), track, true);
+            mainForm f = Opened(track);
             try
             {
                 WaveStream music = Ui.Get<WaveStream>(f, "mainOutputStream");
@@ -223,13 +226,13 @@ namespace cyteVik.Tests
                 Assert.Equal(TimeSpan.FromSeconds(1.1), Parameters.visuStart);
                 Assert.Equal(TimeSpan.FromSeconds(5.1), Parameters.visuStop);
 
-                // double clic sur la barre des temps : la vue se centre là
+                // double clic sur la barre des temps : la vue se centre là, deux fois plus étroite
                 PictureBox line = Ui.Get<PictureBox>(f, "timeLinePictureBox");
                 Parameters.visuStart = TimeSpan.FromSeconds(1);
                 Parameters.visuStop = TimeSpan.FromSeconds(3);
                 Ui.Call(f, "timeLinePictureBox_MouseUp", line, new MouseEventArgs(MouseButtons.Left, 2, Parameters.panelWidth / 2, 5, 0));
                 Ui.Call(f, "timeLinePictureBox_DoubleClick", line, EventArgs.Empty);
-                Assert.Equal(2, Math.Round(Parameters.visuStop.Subtract(Parameters.visuStart).TotalSeconds, 3));
+                Assert.Equal(1, Math.Round(Parameters.visuStop.Subtract(Parameters.visuStart).TotalSeconds, 3));
                 Assert.Equal(3, Math.Round(Parameters.visuStart.Add(Parameters.visuStop).TotalSeconds / 2, 1));
 
                 // Maj+clic sur l'onde zoome avant là, Ctrl+Maj+clic arrière

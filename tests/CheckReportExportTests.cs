@@ -127,6 +127,7 @@ namespace cyteVik.Tests
             {
                 Tirs tirs = Ui.Get<Tirs>(f, "tirs");
                 tirs.Add(At(new UserTool(), 1));
+                tirs.Add(At(new DelayTool(), 2));
                 tirs.Add(Bomb("b.1", 5, 3, preFire: 1));
                 tirs.Add(At(new DelayTool(), 6));
                 tirs.Add(Bomb("b2", 7.5, 4));

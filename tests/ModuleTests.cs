@@ -45,7 +45,8 @@ namespace cyteVik.Tests
 
         public void Dispose()
         {
-            process.Kill();
+            if (!process.HasExited)
+                process.Kill();
             process.WaitForExit();
             File.Delete(Port);
         }
@@ -235,13 +236,23 @@ namespace cyteVik.Tests
                     new byte[]
                     {
                         5, 0, 3, 0x20,     // b1 : premier tir, 0,5 s après le début
-                        5, 0, 0, 0x40,     // le délai, 0,5 s après
-                        5, 0, 0, 0x40,     // l'action de l'utilisateur répète le précédent
-                        6, 0, 0x2C, 0xA1,  // b2 : dernier, après une pause, voie 300, 0,6 s après
+                        5, 0, 0, 0x40,     // le délai, 0,5 s après ; l'action de l'utilisateur n'a pas de place
+                        6, 0, 0x2C, 0xA1,  // b2 : dernier, après une pause, voie 300, 0,6 s après elle
                     }.CopyTo(expected, 36);
-                    for (int i = 4; i < 600; i++)
+                    for (int i = 3; i < 600; i++)
                         new byte[] { 0, 0, (byte)(i & 0xFF), (byte)(0x20 | (i >> 8)) }.CopyTo(expected, 36 + 4 * i);
                     Assert.Equal(expected, module.External().Skip(2 * 8 * 320).Take(8 * 320));
+
+                    // le module qui ne répond plus pendant la programmation : l'erreur est dite
+                    List<string> said = new List<string>();
+                    Ui.Answer("No", (Action<Form>)(d =>
+                    {
+                        module.Dispose();
+                        Ui.Controls(d).OfType<Button>().First(b => b.Text == Langue.ok).PerformClick();
+                    }), Ui.Read(said));
+                    Click(f, "tortefenTabPage", "progStartButton");
+                    Assert.NotEmpty(Assert.Single(said));
+                    Assert.NotEqual(Langue.progDone, said[0]);
                 }
                 finally
                 {
@@ -417,7 +428,7 @@ namespace cyteVik.Tests
                     Ui.Call(f, "checkPort");
                     Ui.Call(f, "oxy_demandeConnexion");
                     Assert.Throws<Exception>(() => Ui.Call(f, "oxy_readEEPROM", 1024u));
-                    Assert.Throws<Exception>(() => Ui.Call(f, "oxy_readExternalEEPROM", 65535u, (byte)1));
+                    Assert.Throws<Exception>(() => Ui.Call(f, "oxy_readExternalEEPROM", 65536u, (byte)1));
                     Assert.Equal("ConAcquit|Acquittement|Erreur|NonCon|Unknown code 42", string.Join("|",
                         new[] { 0x81, 0x84, 0x85, 0x8F, 0x42 }.Select(c => (string)Ui.Call(f, "oxy_errorCode", c))));
 
@@ -426,6 +437,9 @@ namespace cyteVik.Tests
                     Ui.Call(f, "oxy_writeExternalEEPROM", mainForm.eBaseAdress.prog1, data, false);
                     Assert.Equal(data, module.External().Skip(8 * 320).Take(300));
                     Assert.Equal(new byte[] { 0, 7, 14 }, (byte[])Ui.Call(f, "oxy_readExternalEEPROM", (uint)(8 * 320), (byte)3));
+                    // un seul octet, jusqu'à la dernière adresse
+                    Assert.Equal(new byte[] { 14 }, (byte[])Ui.Call(f, "oxy_readExternalEEPROM", (uint)(8 * 320 + 2), (byte)1));
+                    Assert.Equal(new byte[] { 0 }, (byte[])Ui.Call(f, "oxy_readExternalEEPROM", 65535u, (byte)1));
 
                     // une commande inconnue du module est refusée
                     Ui.Get<System.IO.Ports.SerialPort>(f, "oxySerialPort").Write(new byte[] { 0x77 }, 0, 1);

@@ -39,7 +39,7 @@ namespace cyteVik.Tests
                 ToolBase pause = CheckReportExportTests.At(new DelayTool(), 12);
                 pause.Duration = TimeSpan.FromSeconds(4);
                 tirs.Add(pause);
-                tirs.Add(CheckReportExportTests.At(new UserTool(), 20)).Item.Information = "go";
+                tirs.Add(CheckReportExportTests.At(new UserTool(), 20)).Item.Information = "Cœur : go";
                 Parameters.visuStart = TimeSpan.FromSeconds(5);
                 Parameters.visuStop = TimeSpan.FromSeconds(25);
                 Parameters.audioStart = TimeSpan.FromSeconds(2);
@@ -64,6 +64,12 @@ namespace cyteVik.Tests
                 Assert.Equal(TimeSpan.FromSeconds(25), Parameters.visuStop);
                 Assert.Equal(TimeSpan.FromSeconds(2), Parameters.audioStart);
                 Assert.Contains("[ show.zip_opc", f.Text);
+
+                // un enregistrement qui échoue le dit
+                System.Collections.Generic.List<string> said = new System.Collections.Generic.List<string>();
+                Ui.Answer(Ui.Read(said));
+                Assert.False((bool)Ui.Call(f, "saveProjectWithName", Ui.Home));
+                Assert.NotEmpty(Assert.Single(said));
             }
             finally
             {

@@ -69,6 +69,11 @@ namespace cyteVik.Tests
             List<string> messages = Load(null, out list);
             Assert.Contains(Path.Combine(Ui.Home, "selecter.csv"), messages.Single());
             Assert.Empty(list.Items);
+
+            // les flèches de la recherche sur la liste vide ne choisissent rien
+            foreach (Keys k in new[] { Keys.Down, Keys.Up })
+                Ui.Call(list.FindForm(), "findTextBox_KeyDown", null, new KeyEventArgs(k));
+            Assert.Empty(list.SelectedItems);
         }
 
         [Fact]
