@@ -34,7 +34,7 @@ namespace cyteVik
 			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
 			this.couperTirToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.copierTirToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.CollerTirToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.collerTirToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
 			this.supprimerTirToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
@@ -53,13 +53,13 @@ namespace cyteVik
 			this.shiftLeftToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.shiftRightToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
-			this.toolStripButton12 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton13 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton14 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton15 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton16 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton17 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton18 = new System.Windows.Forms.ToolStripButton();
+			this.restartDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.rewindDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.pauseDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.playDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.stopDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.fastForwardDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.endDisplayedToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.helperPictureBox = new System.Windows.Forms.PictureBox();
 			this.rightVisuLabel = new System.Windows.Forms.Label();
 			this.leftVisuLabel = new System.Windows.Forms.Label();
@@ -71,9 +71,9 @@ namespace cyteVik
 			this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
 			this.dataBaseToolStrip = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
-			this.toolStripButton8 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton9 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton10 = new System.Windows.Forms.ToolStripButton();
+			this.addBombToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.addDelayToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.addUserToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
 			this.reorganisationToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.mainToolStrip = new System.Windows.Forms.ToolStrip();
@@ -94,13 +94,13 @@ namespace cyteVik
 			this.helpToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.ouvrirMP3ToolStripButton = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton4 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton5 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton6 = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButton7 = new System.Windows.Forms.ToolStripButton();
+			this.restartToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.rewindToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.pauseToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.playToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.stopToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.fastForwardToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.endToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.directTimeLabel = new System.Windows.Forms.ToolStripLabel();
 			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 			this.toolsSplitContainer = new System.Windows.Forms.SplitContainer();
@@ -265,7 +265,7 @@ namespace cyteVik
             this.toolStripSeparator4,
             this.couperTirToolStripMenuItem,
             this.copierTirToolStripMenuItem,
-            this.CollerTirToolStripMenuItem,
+            this.collerTirToolStripMenuItem,
             this.toolStripSeparator3,
             this.supprimerTirToolStripMenuItem,
             this.toolStripSeparator12,
@@ -299,7 +299,7 @@ namespace cyteVik
 			this.addUserToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.U)));
 			this.addUserToolStripMenuItem.Size = new System.Drawing.Size(279, 22);
 			this.addUserToolStripMenuItem.Text = "_Ajouter une action utilisateur_";
-			this.addUserToolStripMenuItem.Click += new System.EventHandler(this.addUserToolStripMenuItem_Click_1);
+			this.addUserToolStripMenuItem.Click += new System.EventHandler(this.addUserToolStripMenuItem_Click);
 			// 
 			// toolStripSeparator4
 			// 
@@ -324,14 +324,14 @@ namespace cyteVik
 			this.copierTirToolStripMenuItem.Text = "_Copier tir_";
 			this.copierTirToolStripMenuItem.Click += new System.EventHandler(this.copierTirToolStripMenuItem_Click);
 			// 
-			// CollerTirToolStripMenuItem
+			// collerTirToolStripMenuItem
 			// 
-			this.CollerTirToolStripMenuItem.Image = global::cyteVik.Properties.Resources.page_paste;
-			this.CollerTirToolStripMenuItem.Name = "CollerTirToolStripMenuItem";
-			this.CollerTirToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
-			this.CollerTirToolStripMenuItem.Size = new System.Drawing.Size(279, 22);
-			this.CollerTirToolStripMenuItem.Text = "_Coller tir_";
-			this.CollerTirToolStripMenuItem.Click += new System.EventHandler(this.CollerTirToolStripMenuItem_Click);
+			this.collerTirToolStripMenuItem.Image = global::cyteVik.Properties.Resources.page_paste;
+			this.collerTirToolStripMenuItem.Name = "collerTirToolStripMenuItem";
+			this.collerTirToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
+			this.collerTirToolStripMenuItem.Size = new System.Drawing.Size(279, 22);
+			this.collerTirToolStripMenuItem.Text = "_Coller tir_";
+			this.collerTirToolStripMenuItem.Click += new System.EventHandler(this.collerTirToolStripMenuItem_Click);
 			// 
 			// toolStripSeparator3
 			// 
@@ -473,13 +473,13 @@ namespace cyteVik
             this.shiftLeftToolStripButton,
             this.shiftRightToolStripButton,
             this.toolStripSeparator8,
-            this.toolStripButton12,
-            this.toolStripButton13,
-            this.toolStripButton14,
-            this.toolStripButton15,
-            this.toolStripButton16,
-            this.toolStripButton17,
-            this.toolStripButton18});
+            this.restartDisplayedToolStripButton,
+            this.rewindDisplayedToolStripButton,
+            this.pauseDisplayedToolStripButton,
+            this.playDisplayedToolStripButton,
+            this.stopDisplayedToolStripButton,
+            this.fastForwardDisplayedToolStripButton,
+            this.endDisplayedToolStripButton});
 			this.audioToolStrip.Location = new System.Drawing.Point(0, 40);
 			this.audioToolStrip.Name = "audioToolStrip";
 			this.audioToolStrip.Padding = new System.Windows.Forms.Padding(0);
@@ -557,83 +557,83 @@ namespace cyteVik
 			this.toolStripSeparator8.Name = "toolStripSeparator8";
 			this.toolStripSeparator8.Size = new System.Drawing.Size(6, 22);
 			// 
-			// toolStripButton12
+			// restartDisplayedToolStripButton
 			// 
-			this.toolStripButton12.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton12.Image = global::cyteVik.Properties.Resources.control_start;
-			this.toolStripButton12.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton12.Name = "toolStripButton12";
-			this.toolStripButton12.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton12.Text = "toolStripButton12";
-			this.toolStripButton12.ToolTipText = "_Restart_";
-			this.toolStripButton12.Click += new System.EventHandler(this.toolStripButton12_Click);
+			this.restartDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.restartDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_start;
+			this.restartDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.restartDisplayedToolStripButton.Name = "restartDisplayedToolStripButton";
+			this.restartDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.restartDisplayedToolStripButton.Text = "toolStripButton12";
+			this.restartDisplayedToolStripButton.ToolTipText = "_Restart_";
+			this.restartDisplayedToolStripButton.Click += new System.EventHandler(this.restartDisplayedToolStripButton_Click);
 			// 
-			// toolStripButton13
+			// rewindDisplayedToolStripButton
 			// 
-			this.toolStripButton13.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton13.Image = global::cyteVik.Properties.Resources.control_rewind;
-			this.toolStripButton13.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton13.Name = "toolStripButton13";
-			this.toolStripButton13.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton13.Text = "toolStripButton13";
-			this.toolStripButton13.ToolTipText = "_Rewind_";
-			this.toolStripButton13.Click += new System.EventHandler(this.toolStripButton13_Click);
+			this.rewindDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.rewindDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_rewind;
+			this.rewindDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.rewindDisplayedToolStripButton.Name = "rewindDisplayedToolStripButton";
+			this.rewindDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.rewindDisplayedToolStripButton.Text = "toolStripButton13";
+			this.rewindDisplayedToolStripButton.ToolTipText = "_Rewind_";
+			this.rewindDisplayedToolStripButton.Click += new System.EventHandler(this.rewindDisplayedToolStripButton_Click);
 			// 
-			// toolStripButton14
+			// pauseDisplayedToolStripButton
 			// 
-			this.toolStripButton14.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton14.Image = global::cyteVik.Properties.Resources.control_pause;
-			this.toolStripButton14.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton14.Name = "toolStripButton14";
-			this.toolStripButton14.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton14.Text = "toolStripButton14";
-			this.toolStripButton14.ToolTipText = "_Pause_";
-			this.toolStripButton14.Click += new System.EventHandler(this.toolStripButton14_Click);
+			this.pauseDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.pauseDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_pause;
+			this.pauseDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.pauseDisplayedToolStripButton.Name = "pauseDisplayedToolStripButton";
+			this.pauseDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.pauseDisplayedToolStripButton.Text = "toolStripButton14";
+			this.pauseDisplayedToolStripButton.ToolTipText = "_Pause_";
+			this.pauseDisplayedToolStripButton.Click += new System.EventHandler(this.pauseDisplayedToolStripButton_Click);
 			// 
-			// toolStripButton15
+			// playDisplayedToolStripButton
 			// 
-			this.toolStripButton15.BackColor = System.Drawing.SystemColors.Control;
-			this.toolStripButton15.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton15.Image = global::cyteVik.Properties.Resources.control_play;
-			this.toolStripButton15.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton15.Name = "toolStripButton15";
-			this.toolStripButton15.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton15.Text = "toolStripButton15";
-			this.toolStripButton15.ToolTipText = "_Play_";
-			this.toolStripButton15.Click += new System.EventHandler(this.toolStripButton15_Click);
+			this.playDisplayedToolStripButton.BackColor = System.Drawing.SystemColors.Control;
+			this.playDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.playDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_play;
+			this.playDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.playDisplayedToolStripButton.Name = "playDisplayedToolStripButton";
+			this.playDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.playDisplayedToolStripButton.Text = "toolStripButton15";
+			this.playDisplayedToolStripButton.ToolTipText = "_Play_";
+			this.playDisplayedToolStripButton.Click += new System.EventHandler(this.playDisplayedToolStripButton_Click);
 			// 
-			// toolStripButton16
+			// stopDisplayedToolStripButton
 			// 
-			this.toolStripButton16.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton16.Image = global::cyteVik.Properties.Resources.control_stop;
-			this.toolStripButton16.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton16.Name = "toolStripButton16";
-			this.toolStripButton16.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton16.Text = "toolStripButton16";
-			this.toolStripButton16.ToolTipText = "_Stop_";
-			this.toolStripButton16.Click += new System.EventHandler(this.toolStripButton16_Click);
+			this.stopDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.stopDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_stop;
+			this.stopDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.stopDisplayedToolStripButton.Name = "stopDisplayedToolStripButton";
+			this.stopDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.stopDisplayedToolStripButton.Text = "toolStripButton16";
+			this.stopDisplayedToolStripButton.ToolTipText = "_Stop_";
+			this.stopDisplayedToolStripButton.Click += new System.EventHandler(this.stopDisplayedToolStripButton_Click);
 			// 
-			// toolStripButton17
+			// fastForwardDisplayedToolStripButton
 			// 
-			this.toolStripButton17.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton17.Image = global::cyteVik.Properties.Resources.control_fastforward;
-			this.toolStripButton17.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton17.Name = "toolStripButton17";
-			this.toolStripButton17.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton17.Text = "toolStripButton17";
-			this.toolStripButton17.ToolTipText = "_Fast forward_";
-			this.toolStripButton17.Click += new System.EventHandler(this.toolStripButton17_Click);
+			this.fastForwardDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.fastForwardDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_fastforward;
+			this.fastForwardDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.fastForwardDisplayedToolStripButton.Name = "fastForwardDisplayedToolStripButton";
+			this.fastForwardDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.fastForwardDisplayedToolStripButton.Text = "toolStripButton17";
+			this.fastForwardDisplayedToolStripButton.ToolTipText = "_Fast forward_";
+			this.fastForwardDisplayedToolStripButton.Click += new System.EventHandler(this.fastForwardDisplayedToolStripButton_Click);
 			// 
-			// toolStripButton18
+			// endDisplayedToolStripButton
 			// 
-			this.toolStripButton18.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton18.Image = global::cyteVik.Properties.Resources.control_end;
-			this.toolStripButton18.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton18.Name = "toolStripButton18";
-			this.toolStripButton18.Size = new System.Drawing.Size(23, 19);
-			this.toolStripButton18.Text = "toolStripButton18";
-			this.toolStripButton18.ToolTipText = "_End_";
-			this.toolStripButton18.Click += new System.EventHandler(this.toolStripButton18_Click);
+			this.endDisplayedToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.endDisplayedToolStripButton.Image = global::cyteVik.Properties.Resources.control_end;
+			this.endDisplayedToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.endDisplayedToolStripButton.Name = "endDisplayedToolStripButton";
+			this.endDisplayedToolStripButton.Size = new System.Drawing.Size(23, 19);
+			this.endDisplayedToolStripButton.Text = "toolStripButton18";
+			this.endDisplayedToolStripButton.ToolTipText = "_End_";
+			this.endDisplayedToolStripButton.Click += new System.EventHandler(this.endDisplayedToolStripButton_Click);
 			// 
 			// helperPictureBox
 			// 
@@ -722,9 +722,9 @@ namespace cyteVik
             this.toolStripSeparator5,
             this.dataBaseToolStrip,
             this.toolStripSeparator9,
-            this.toolStripButton8,
-            this.toolStripButton9,
-            this.toolStripButton10,
+            this.addBombToolStripButton,
+            this.addDelayToolStripButton,
+            this.addUserToolStripButton,
             this.toolStripSeparator10,
             this.reorganisationToolStripButton});
 			this.ligneToolStrip.Location = new System.Drawing.Point(0, 25);
@@ -765,38 +765,38 @@ namespace cyteVik
 			this.toolStripSeparator9.Size = new System.Drawing.Size(21, 6);
 			this.toolStripSeparator9.TextDirection = System.Windows.Forms.ToolStripTextDirection.Vertical90;
 			// 
-			// toolStripButton8
+			// addBombToolStripButton
 			// 
-			this.toolStripButton8.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton8.Image = global::cyteVik.Properties.Resources.wand;
-			this.toolStripButton8.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton8.Name = "toolStripButton8";
-			this.toolStripButton8.Size = new System.Drawing.Size(21, 20);
-			this.toolStripButton8.Text = "toolStripButton8";
-			this.toolStripButton8.ToolTipText = "_toolStripButton8_";
-			this.toolStripButton8.Click += new System.EventHandler(this.toolStripButton8_Click);
+			this.addBombToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.addBombToolStripButton.Image = global::cyteVik.Properties.Resources.wand;
+			this.addBombToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.addBombToolStripButton.Name = "addBombToolStripButton";
+			this.addBombToolStripButton.Size = new System.Drawing.Size(21, 20);
+			this.addBombToolStripButton.Text = "toolStripButton8";
+			this.addBombToolStripButton.ToolTipText = "_toolStripButton8_";
+			this.addBombToolStripButton.Click += new System.EventHandler(this.addBombToolStripButton_Click);
 			// 
-			// toolStripButton9
+			// addDelayToolStripButton
 			// 
-			this.toolStripButton9.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton9.Image = global::cyteVik.Properties.Resources.clock;
-			this.toolStripButton9.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton9.Name = "toolStripButton9";
-			this.toolStripButton9.Size = new System.Drawing.Size(21, 20);
-			this.toolStripButton9.Text = "toolStripButton9";
-			this.toolStripButton9.ToolTipText = "_toolStripButton9_";
-			this.toolStripButton9.Click += new System.EventHandler(this.toolStripButton9_Click);
+			this.addDelayToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.addDelayToolStripButton.Image = global::cyteVik.Properties.Resources.clock;
+			this.addDelayToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.addDelayToolStripButton.Name = "addDelayToolStripButton";
+			this.addDelayToolStripButton.Size = new System.Drawing.Size(21, 20);
+			this.addDelayToolStripButton.Text = "toolStripButton9";
+			this.addDelayToolStripButton.ToolTipText = "_toolStripButton9_";
+			this.addDelayToolStripButton.Click += new System.EventHandler(this.addDelayToolStripButton_Click);
 			// 
-			// toolStripButton10
+			// addUserToolStripButton
 			// 
-			this.toolStripButton10.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton10.Image = global::cyteVik.Properties.Resources.user;
-			this.toolStripButton10.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton10.Name = "toolStripButton10";
-			this.toolStripButton10.Size = new System.Drawing.Size(21, 20);
-			this.toolStripButton10.Text = "toolStripButton10";
-			this.toolStripButton10.ToolTipText = "_toolStripButton10_";
-			this.toolStripButton10.Click += new System.EventHandler(this.toolStripButton10_Click);
+			this.addUserToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.addUserToolStripButton.Image = global::cyteVik.Properties.Resources.user;
+			this.addUserToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.addUserToolStripButton.Name = "addUserToolStripButton";
+			this.addUserToolStripButton.Size = new System.Drawing.Size(21, 20);
+			this.addUserToolStripButton.Text = "toolStripButton10";
+			this.addUserToolStripButton.ToolTipText = "_toolStripButton10_";
+			this.addUserToolStripButton.Click += new System.EventHandler(this.addUserToolStripButton_Click);
 			// 
 			// toolStripSeparator10
 			// 
@@ -833,13 +833,13 @@ namespace cyteVik
             this.helpToolStripButton,
             this.toolStripSeparator1,
             this.ouvrirMP3ToolStripButton,
-            this.toolStripButton1,
-            this.toolStripButton2,
-            this.toolStripButton3,
-            this.toolStripButton4,
-            this.toolStripButton5,
-            this.toolStripButton6,
-            this.toolStripButton7,
+            this.restartToolStripButton,
+            this.rewindToolStripButton,
+            this.pauseToolStripButton,
+            this.playToolStripButton,
+            this.stopToolStripButton,
+            this.fastForwardToolStripButton,
+            this.endToolStripButton,
             this.directTimeLabel,
             this.toolStripSeparator2});
 			this.mainToolStrip.Location = new System.Drawing.Point(0, 0);
@@ -1003,82 +1003,82 @@ namespace cyteVik
 			this.ouvrirMP3ToolStripButton.ToolTipText = "_Ouvrir_";
 			this.ouvrirMP3ToolStripButton.Click += new System.EventHandler(this.ouvrirToolStripButton_Click);
 			// 
-			// toolStripButton1
+			// restartToolStripButton
 			// 
-			this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton1.Image = global::cyteVik.Properties.Resources.control_start_blue;
-			this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton1.Name = "toolStripButton1";
-			this.toolStripButton1.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton1.Text = "toolStripButton1";
-			this.toolStripButton1.ToolTipText = "_Restart_";
-			this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
+			this.restartToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.restartToolStripButton.Image = global::cyteVik.Properties.Resources.control_start_blue;
+			this.restartToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.restartToolStripButton.Name = "restartToolStripButton";
+			this.restartToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.restartToolStripButton.Text = "toolStripButton1";
+			this.restartToolStripButton.ToolTipText = "_Restart_";
+			this.restartToolStripButton.Click += new System.EventHandler(this.restartToolStripButton_Click);
 			// 
-			// toolStripButton2
+			// rewindToolStripButton
 			// 
-			this.toolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton2.Image = global::cyteVik.Properties.Resources.control_rewind_blue;
-			this.toolStripButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton2.Name = "toolStripButton2";
-			this.toolStripButton2.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton2.Text = "toolStripButton2";
-			this.toolStripButton2.ToolTipText = "_Rewind_";
-			this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
+			this.rewindToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.rewindToolStripButton.Image = global::cyteVik.Properties.Resources.control_rewind_blue;
+			this.rewindToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.rewindToolStripButton.Name = "rewindToolStripButton";
+			this.rewindToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.rewindToolStripButton.Text = "toolStripButton2";
+			this.rewindToolStripButton.ToolTipText = "_Rewind_";
+			this.rewindToolStripButton.Click += new System.EventHandler(this.rewindToolStripButton_Click);
 			// 
-			// toolStripButton3
+			// pauseToolStripButton
 			// 
-			this.toolStripButton3.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton3.Image = global::cyteVik.Properties.Resources.control_pause_blue;
-			this.toolStripButton3.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton3.Name = "toolStripButton3";
-			this.toolStripButton3.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton3.Text = "toolStripButton3";
-			this.toolStripButton3.ToolTipText = "_Pause_";
-			this.toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
+			this.pauseToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.pauseToolStripButton.Image = global::cyteVik.Properties.Resources.control_pause_blue;
+			this.pauseToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.pauseToolStripButton.Name = "pauseToolStripButton";
+			this.pauseToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.pauseToolStripButton.Text = "toolStripButton3";
+			this.pauseToolStripButton.ToolTipText = "_Pause_";
+			this.pauseToolStripButton.Click += new System.EventHandler(this.pauseToolStripButton_Click);
 			// 
-			// toolStripButton4
+			// playToolStripButton
 			// 
-			this.toolStripButton4.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton4.Image = global::cyteVik.Properties.Resources.control_play_blue;
-			this.toolStripButton4.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton4.Name = "toolStripButton4";
-			this.toolStripButton4.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton4.Text = "toolStripButton4";
-			this.toolStripButton4.ToolTipText = "_Play_";
-			this.toolStripButton4.Click += new System.EventHandler(this.toolStripButton4_Click);
+			this.playToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.playToolStripButton.Image = global::cyteVik.Properties.Resources.control_play_blue;
+			this.playToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.playToolStripButton.Name = "playToolStripButton";
+			this.playToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.playToolStripButton.Text = "toolStripButton4";
+			this.playToolStripButton.ToolTipText = "_Play_";
+			this.playToolStripButton.Click += new System.EventHandler(this.playToolStripButton_Click);
 			// 
-			// toolStripButton5
+			// stopToolStripButton
 			// 
-			this.toolStripButton5.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton5.Image = global::cyteVik.Properties.Resources.control_stop_blue;
-			this.toolStripButton5.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton5.Name = "toolStripButton5";
-			this.toolStripButton5.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton5.Text = "toolStripButton5";
-			this.toolStripButton5.ToolTipText = "_Stop_";
-			this.toolStripButton5.Click += new System.EventHandler(this.toolStripButton5_Click);
+			this.stopToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.stopToolStripButton.Image = global::cyteVik.Properties.Resources.control_stop_blue;
+			this.stopToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.stopToolStripButton.Name = "stopToolStripButton";
+			this.stopToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.stopToolStripButton.Text = "toolStripButton5";
+			this.stopToolStripButton.ToolTipText = "_Stop_";
+			this.stopToolStripButton.Click += new System.EventHandler(this.stopToolStripButton_Click);
 			// 
-			// toolStripButton6
+			// fastForwardToolStripButton
 			// 
-			this.toolStripButton6.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton6.Image = global::cyteVik.Properties.Resources.control_fastforward_blue;
-			this.toolStripButton6.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton6.Name = "toolStripButton6";
-			this.toolStripButton6.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton6.Text = "toolStripButton6";
-			this.toolStripButton6.ToolTipText = "_Fast forward_";
-			this.toolStripButton6.Click += new System.EventHandler(this.toolStripButton6_Click);
+			this.fastForwardToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.fastForwardToolStripButton.Image = global::cyteVik.Properties.Resources.control_fastforward_blue;
+			this.fastForwardToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.fastForwardToolStripButton.Name = "fastForwardToolStripButton";
+			this.fastForwardToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.fastForwardToolStripButton.Text = "toolStripButton6";
+			this.fastForwardToolStripButton.ToolTipText = "_Fast forward_";
+			this.fastForwardToolStripButton.Click += new System.EventHandler(this.fastForwardToolStripButton_Click);
 			// 
-			// toolStripButton7
+			// endToolStripButton
 			// 
-			this.toolStripButton7.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.toolStripButton7.Image = global::cyteVik.Properties.Resources.control_end_blue;
-			this.toolStripButton7.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.toolStripButton7.Name = "toolStripButton7";
-			this.toolStripButton7.Size = new System.Drawing.Size(23, 22);
-			this.toolStripButton7.Text = "toolStripButton7";
-			this.toolStripButton7.ToolTipText = "_End_";
-			this.toolStripButton7.Click += new System.EventHandler(this.toolStripButton7_Click);
+			this.endToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.endToolStripButton.Image = global::cyteVik.Properties.Resources.control_end_blue;
+			this.endToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.endToolStripButton.Name = "endToolStripButton";
+			this.endToolStripButton.Size = new System.Drawing.Size(23, 22);
+			this.endToolStripButton.Text = "toolStripButton7";
+			this.endToolStripButton.ToolTipText = "_End_";
+			this.endToolStripButton.Click += new System.EventHandler(this.endToolStripButton_Click);
 			// 
 			// directTimeLabel
 			// 
@@ -1835,7 +1835,7 @@ namespace cyteVik
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
 		private System.Windows.Forms.ToolStripMenuItem couperTirToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem copierTirToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem CollerTirToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem collerTirToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
 		private System.Windows.Forms.ToolStripMenuItem supprimerTirToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator12;
@@ -1854,13 +1854,13 @@ namespace cyteVik
 		private System.Windows.Forms.ToolStripButton shiftLeftToolStripButton;
 		private System.Windows.Forms.ToolStripButton shiftRightToolStripButton;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
-		private System.Windows.Forms.ToolStripButton toolStripButton12;
-		private System.Windows.Forms.ToolStripButton toolStripButton13;
-		private System.Windows.Forms.ToolStripButton toolStripButton14;
-		private System.Windows.Forms.ToolStripButton toolStripButton15;
-		private System.Windows.Forms.ToolStripButton toolStripButton16;
-		private System.Windows.Forms.ToolStripButton toolStripButton17;
-		private System.Windows.Forms.ToolStripButton toolStripButton18;
+		private System.Windows.Forms.ToolStripButton restartDisplayedToolStripButton;
+		private System.Windows.Forms.ToolStripButton rewindDisplayedToolStripButton;
+		private System.Windows.Forms.ToolStripButton pauseDisplayedToolStripButton;
+		private System.Windows.Forms.ToolStripButton playDisplayedToolStripButton;
+		private System.Windows.Forms.ToolStripButton stopDisplayedToolStripButton;
+		private System.Windows.Forms.ToolStripButton fastForwardDisplayedToolStripButton;
+		private System.Windows.Forms.ToolStripButton endDisplayedToolStripButton;
 		private System.Windows.Forms.PictureBox helperPictureBox;
 		private System.Windows.Forms.Label rightVisuLabel;
 		private System.Windows.Forms.Label leftVisuLabel;
@@ -1872,9 +1872,9 @@ namespace cyteVik
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
 		private System.Windows.Forms.ToolStripButton dataBaseToolStrip;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
-		private System.Windows.Forms.ToolStripButton toolStripButton8;
-		private System.Windows.Forms.ToolStripButton toolStripButton9;
-		private System.Windows.Forms.ToolStripButton toolStripButton10;
+		private System.Windows.Forms.ToolStripButton addBombToolStripButton;
+		private System.Windows.Forms.ToolStripButton addDelayToolStripButton;
+		private System.Windows.Forms.ToolStripButton addUserToolStripButton;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
 		private System.Windows.Forms.ToolStripButton reorganisationToolStripButton;
 		private System.Windows.Forms.ToolStrip mainToolStrip;
@@ -1895,13 +1895,13 @@ namespace cyteVik
 		private System.Windows.Forms.ToolStripButton helpToolStripButton;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
 		private System.Windows.Forms.ToolStripButton ouvrirMP3ToolStripButton;
-		private System.Windows.Forms.ToolStripButton toolStripButton1;
-		private System.Windows.Forms.ToolStripButton toolStripButton2;
-		private System.Windows.Forms.ToolStripButton toolStripButton3;
-		private System.Windows.Forms.ToolStripButton toolStripButton4;
-		private System.Windows.Forms.ToolStripButton toolStripButton5;
-		private System.Windows.Forms.ToolStripButton toolStripButton6;
-		private System.Windows.Forms.ToolStripButton toolStripButton7;
+		private System.Windows.Forms.ToolStripButton restartToolStripButton;
+		private System.Windows.Forms.ToolStripButton rewindToolStripButton;
+		private System.Windows.Forms.ToolStripButton pauseToolStripButton;
+		private System.Windows.Forms.ToolStripButton playToolStripButton;
+		private System.Windows.Forms.ToolStripButton stopToolStripButton;
+		private System.Windows.Forms.ToolStripButton fastForwardToolStripButton;
+		private System.Windows.Forms.ToolStripButton endToolStripButton;
 		private System.Windows.Forms.ToolStripLabel directTimeLabel;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
 		private System.Windows.Forms.SplitContainer toolsSplitContainer;

@@ -271,7 +271,7 @@ namespace cyteVik
             }
         }
 
-        private void CollerTirToolStripMenuItem_Click(object sender, EventArgs e)
+        private void collerTirToolStripMenuItem_Click(object sender, EventArgs e)
         {
             pasteCurrent();
         }

@@ -28,18 +28,18 @@ namespace cyteVik
             updateWarningsErrors(false, true);
             if (isErrors || isWarnings)
             {
-                var cpt = string.Empty;
+                var summary = string.Empty;
                 if (isErrors)
-                    cpt = cpt + errorTextBox.Lines.Count() + " " + Langue.compilationMessageErrors;
+                    summary = summary + errorTextBox.Lines.Count() + " " + Langue.compilationMessageErrors;
                 if (isWarnings)
                 {
-                    if (!string.IsNullOrEmpty(cpt))
-                        cpt += System.Environment.NewLine;
-                    cpt = cpt + warningTextBox.Lines.Count() + " " + Langue.compilationMessageWarnings;
+                    if (!string.IsNullOrEmpty(summary))
+                        summary += System.Environment.NewLine;
+                    summary = summary + warningTextBox.Lines.Count() + " " + Langue.compilationMessageWarnings;
                 }
                 // The warning icon is used as soon as there is at least one error; warnings alone
                 // only give a notice.
-                CYMessageBox.Show(cpt, Langue.Tortefen, CYMessageBox.CYButtons.OK, isErrors ? CYMessageBox.CYIcon.Warning : CYMessageBox.CYIcon.Notice);
+                CYMessageBox.Show(summary, Langue.Tortefen, CYMessageBox.CYButtons.OK, isErrors ? CYMessageBox.CYIcon.Warning : CYMessageBox.CYIcon.Notice);
             }
         }
 
@@ -99,14 +99,14 @@ namespace cyteVik
 
         private void timeLinePictureBox_DoubleClick(object sender, EventArgs e)
         {
-            var sw = Parameters.visuStop.Subtract(Parameters.visuStart);
+            var visibleSpan = Parameters.visuStop.Subtract(Parameters.visuStart);
             // lastTimeLineUp is set by MouseUp, which fires before DoubleClick, so it holds the
             // position of the double click.
             var rpos = Parameters.PositionEcranToTotalTimeSpan(lastTimeLineUp.X);
             // A quarter of the visible width is kept on each side of the clicked time, with at
             // least 0.25 s. Example: a visible span of 10 s clicked at 42 s becomes 39.5–44.5 s,
             // which zooms in by a factor of two.
-            var delta = TimeSpan.FromSeconds(Math.Max(sw.TotalSeconds / 4.0, 0.25));
+            var delta = TimeSpan.FromSeconds(Math.Max(visibleSpan.TotalSeconds / 4.0, 0.25));
             Parameters.visuStart = rpos.Subtract(delta);
             Parameters.visuStop = rpos.Add(delta);
             updateTimeLine();
@@ -147,16 +147,16 @@ namespace cyteVik
         {
             // GetHicon creates a new icon handle; its hotspot can only be changed by reading the
             // icon info and building a new icon with fIcon false, which makes it a cursor.
-            var Ptr = bmp.GetHicon();
-            var tmp = new IconInfo();
-            GetIconInfo(Ptr, ref tmp);
-            tmp.xHotspot = xHotSpot;
-            tmp.yHotspot = yHotSpot;
+            var handle = bmp.GetHicon();
+            var info = new IconInfo();
+            GetIconInfo(handle, ref info);
+            info.xHotspot = xHotSpot;
+            info.yHotspot = yHotSpot;
             // fIcon false tells CreateIconIndirect to build a cursor, so the xHotspot and yHotspot
             // set above take effect.
-            tmp.fIcon = false;
-            Ptr = CreateIconIndirect(ref tmp);
-            return new System.Windows.Forms.Cursor(Ptr);
+            info.fIcon = false;
+            handle = CreateIconIndirect(ref info);
+            return new System.Windows.Forms.Cursor(handle);
         }
 
         private void monoStereoToolStripButton_Click(object sender, EventArgs e)
@@ -166,7 +166,7 @@ namespace cyteVik
             updateTimeLine();
         }
 
-        private void toolStripButton15_Click(object sender, EventArgs e)
+        private void playDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             fireworksMode = eFireworksMode.eCreator;
             // The list is put in order before playback starts so the runner walks the shots in
@@ -176,37 +176,37 @@ namespace cyteVik
             runManager.play();
         }
 
-        private void toolStripButton12_Click(object sender, EventArgs e)
+        private void restartDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayDisplayed;
             runManager.restart();
         }
 
-        private void toolStripButton18_Click(object sender, EventArgs e)
+        private void endDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayDisplayed;
             runManager.end();
         }
 
-        private void toolStripButton16_Click(object sender, EventArgs e)
+        private void stopDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayDisplayed;
             runManager.stop();
         }
 
-        private void toolStripButton14_Click(object sender, EventArgs e)
+        private void pauseDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayDisplayed;
             runManager.pause();
         }
 
-        private void toolStripButton17_Click(object sender, EventArgs e)
+        private void fastForwardDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayDisplayed;
             runManager.fastForward();
         }
 
-        private void toolStripButton13_Click(object sender, EventArgs e)
+        private void rewindDisplayedToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayDisplayed;
             runManager.rewind();
@@ -231,8 +231,7 @@ namespace cyteVik
         {
             // Tag holds the time stored by the MouseUp handler, which runs before DoubleClick; the
             // cast fails if no MouseUp has set it yet.
-            var agrange = (TimeSpan)helperTopPictureBox.Tag;
-            runManager.registerMotion(agrange);
+            runManager.registerMotion((TimeSpan)helperTopPictureBox.Tag);
         }
 
         private void helperTopPictureBox_MouseUp(object sender, MouseEventArgs e)
@@ -242,8 +241,7 @@ namespace cyteVik
 
         private void helperPictureBox_DoubleClick(object sender, EventArgs e)
         {
-            var agrange = (TimeSpan)helperPictureBox.Tag;
-            runManager.registerMotion(agrange);
+            runManager.registerMotion((TimeSpan)helperPictureBox.Tag);
         }
 
         private void helperPictureBox_MouseUp(object sender, MouseEventArgs e)
@@ -304,45 +302,44 @@ namespace cyteVik
 
         private bool saveProjectAs()
         {
-            var gdOK = false;
+            var saved = false;
 
             projectSaveFileDialog.FileName = projectName;
             projectSaveFileDialog.Title = Langue.m_saveAs;
-            var dr = projectSaveFileDialog.ShowDialog();
-            if (dr == DialogResult.OK)
+            if (projectSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 projectName = projectSaveFileDialog.FileName;
-                gdOK = saveProject(false);
+                saved = saveProject(false);
             }
 
-            return gdOK;
+            return saved;
         }
 
         private bool saveProject(bool checkName)
         {
-            var gdOK = false;
+            var saved = false;
 
             // A project still named after the localized default name (case-insensitive prefix) is
             // routed through Save As, so a real name is chosen before the first save.
             if (checkName && Path.GetFileName(Path.GetFileNameWithoutExtension(projectName)).ToUpper().StartsWith(Langue.defaultProjectName.ToUpper()))
             {
-                gdOK = saveProjectAs();
+                saved = saveProjectAs();
             }
             else
             {
-                gdOK = saveProjectWithName(projectName);
+                saved = saveProjectWithName(projectName);
             }
 
             // Only a save that succeeded clears projectModified, so a cancelled Save As keeps it.
-            if (gdOK)
+            if (saved)
                 projectModified = false;
             updateCaption();
-            return gdOK;
+            return saved;
         }
 
         private bool saveProjectWithName(string pName)
         {
-            var gdOK = false;
+            var saved = false;
             // The backup timer is stopped so that an automatic save cannot start during this one.
             // The call to autoSaveComboBox_SelectedIndexChanged at the end is the only path here
             // that can start it again.
@@ -364,9 +361,9 @@ namespace cyteVik
 
                 try
                 {
-                    // A failed serialisation shows its message, and the caller sees gdOK false.
+                    // A failed serialisation shows its message, and the caller sees saved false.
                     Serialiseur.SaveToFile(pName, ref mp3File, ref mp3Stream, ref tirs, waiter);
-                    gdOK = true;
+                    saved = true;
                 }
                 catch (Exception exp)
                 {
@@ -394,28 +391,28 @@ namespace cyteVik
             }
 
             autoSaveComboBox_SelectedIndexChanged(null, null);
-            return gdOK;
+            return saved;
         }
 
         private void updateCaption()
         {
-            var cpt = Langue.TortefenTitle;
+            var caption = Langue.TortefenTitle;
 
-            cpt = cpt + " - [ " + Path.GetFileName(projectName);
+            caption = caption + " - [ " + Path.GetFileName(projectName);
             if (projectModified)
-                cpt += " (*) ";
-            cpt += "]";
+                caption += " (*) ";
+            caption += "]";
 
             Version v = Assembly.GetExecutingAssembly().GetName().Version;
             string releaseVersion = v.Major + "." + v.Minor;
-            cpt = cpt + " " + releaseVersion;
+            caption = caption + " " + releaseVersion;
             TimeSpan ts;
             // A remembered playback position for this project is added to the title when one
             // exists.
             if (MemoryPosition.getMemoryPosition(out ts, projectName))
-                cpt = cpt + " => Position:" + Helper.ToNiceTime(ts);
+                caption = caption + " => Position:" + Helper.ToNiceTime(ts);
 
-            Text = cpt;
+            Text = caption;
         }
 
         private bool projectContinueProcess()
@@ -448,8 +445,7 @@ namespace cyteVik
         {
             if (projectContinueProcess())
             {
-                var libelle = projectOpenFileDialog.ShowDialog();
-                if (libelle != System.Windows.Forms.DialogResult.OK)
+                if (projectOpenFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                     return;
                 loadProject(projectOpenFileDialog.FileName);
             }
@@ -460,12 +456,12 @@ namespace cyteVik
             // The current project is cleared before reading, and the chosen file name is taken
             // only when the file was read, so a failed load leaves an empty default project.
             clearProject();
-            ToolBase[] lTir = null;
+            ToolBase[] tools = null;
 
             Stream stream = null;
             try
             {
-                Serialiseur.LoadFromFile(file, ref mp3File, ref stream, ref lTir, waiter);
+                Serialiseur.LoadFromFile(file, ref mp3File, ref stream, ref tools, waiter);
                 projectName = file;
             }
             catch (Exception exp)
@@ -479,19 +475,19 @@ namespace cyteVik
                 loadmp3FromStream(stream);
             }
 
-            if (lTir != null)
+            if (tools != null)
             {
                 cleanBackground();
                 try
                 {
                     GLockRefresh = true;
-                    var nb = lTir.Count();
+                    var nb = tools.Count();
                     startWaiting(Langue.loading + " " + nb.ToString() + " " + Langue.objToLoad);
                     this.topsPanel.SuspendLayout();
 
                     var i = 0;
                     var lastV = -1;
-                    foreach (var tir in lTir)
+                    foreach (var tir in tools)
                     {
                         // The percentage is rounded, and the progress bar is updated only when it
                         // changes, so a large project does not redraw it once per object. Example:
@@ -540,19 +536,19 @@ namespace cyteVik
         {
             // typeof(int) is only the starting value; isKnownClipboard replaces it with the type
             // of the tool found on the clipboard.
-            Type extodel = typeof(int);
-            if (isKnownClipboard(ref extodel))
+            Type clipboardType = typeof(int);
+            if (isKnownClipboard(ref clipboardType))
             {
                 ToolBase newOne = null;
-                if (extodel.FullName.CompareTo(typeof(BombTool).FullName) == 0)
+                if (clipboardType.FullName.CompareTo(typeof(BombTool).FullName) == 0)
                 {
                     newOne = new BombTool();
                 }
-                else if (extodel.FullName.CompareTo(typeof(UserTool).FullName) == 0)
+                else if (clipboardType.FullName.CompareTo(typeof(UserTool).FullName) == 0)
                 {
                     newOne = new UserTool();
                 }
-                else if (extodel.FullName.CompareTo(typeof(DelayTool).FullName) == 0)
+                else if (clipboardType.FullName.CompareTo(typeof(DelayTool).FullName) == 0)
                 {
                     newOne = new DelayTool();
                 }
@@ -561,27 +557,27 @@ namespace cyteVik
                     var currentOutputLine = Parameters.previousUsedTortefenLine;
                     // The instance created above is replaced by the deserialized copy; it only
                     // decides whether a known tool type was found.
-                    newOne = (ToolBase)Helper.DeserializeObject((System.Windows.Forms.Clipboard.GetData(extodel.FullName).ToString()), extodel);
-                    var oxyss = tirs.Add(newOne);
+                    newOne = (ToolBase)Helper.DeserializeObject((System.Windows.Forms.Clipboard.GetData(clipboardType.FullName).ToString()), clipboardType);
+                    var pasted = tirs.Add(newOne);
 
                     if (newOne.GetType() == typeof(BombTool))
                     {
                         // A pasted effect receives the next output line after the last one used,
                         // so it does not keep the line of the copied effect.
                         Parameters.previousUsedTortefenLine = currentOutputLine + 1;
-                        ((BombTool)(object)newOne).Ligne = Parameters.previousUsedTortefenLine;
+                        ((BombTool)newOne).Ligne = Parameters.previousUsedTortefenLine;
                     }
 
-                    var nbd1 = Parameters.visuStop.Subtract(Parameters.visuStart);
+                    var visibleSpan = Parameters.visuStop.Subtract(Parameters.visuStart);
                     // The pasted item is placed in the middle of the visible window. Example:
                     // visible 20–40 s gives a start of 30 s.
-                    var pt = System.TimeSpan.FromSeconds(Parameters.visuStart.TotalSeconds + nbd1.TotalSeconds / 2.0);
-                    oxyss.Item.StartTime = pt;
+                    var middle = System.TimeSpan.FromSeconds(Parameters.visuStart.TotalSeconds + visibleSpan.TotalSeconds / 2.0);
+                    pasted.Item.StartTime = middle;
 
-                    oxyss.UpdateBackColor();
-                    oxyss.UpdateInfos();
-                    oxyss.UpdateSize();
-                    this.topsPanel.ScrollControlIntoView(oxyss.Pdessin);
+                    pasted.UpdateBackColor();
+                    pasted.UpdateInfos();
+                    pasted.UpdateSize();
+                    this.topsPanel.ScrollControlIntoView(pasted.Pdessin);
                     if (lastTir != null)
                     {
                         // Errors while unselecting the previous item are ignored so that the paste
@@ -594,7 +590,7 @@ namespace cyteVik
                         {
                         }
                     }
-                    lastTir = oxyss;
+                    lastTir = pasted;
                     if (lastTir != null)
                     {
                         lastTir.Select();
@@ -714,31 +710,31 @@ namespace cyteVik
             var warnings = new StringBuilder();
 
             var lastEnd = TimeSpan.Zero;
-            Tir lastTirr = null;
+            Tir lastBombTir = null;
             var first = true;
-            BombTool oxb = null;
-            var lgs = new Dictionary<int, int>();
-            foreach (var iii in tirs.Items)
+            BombTool bomb = null;
+            var lineCounts = new Dictionary<int, int>();
+            foreach (var tir in tirs.Items)
             {
-                var start = iii.Item.getAbsoluteStart();
+                var start = tir.Item.getAbsoluteStart();
                 // An item whose absolute start is not later than the TortefenDelay_s setting is an
                 // error; the comparison includes equality.
                 if (start.CompareTo(Properties.Settings.Default.TortefenDelay_s) <= 0)
-                    errors.AppendLine(Langue.cannotUseItemsWithStartBefore + " " + Helper.ToNiceTime(Properties.Settings.Default.TortefenDelay_s) + " #" + iii.Item.IndexTir + "'" + iii.Item.Name + "' (" + Helper.ToNiceTime(iii.Item.getAbsoluteStart()) + ")");
+                    errors.AppendLine(Langue.cannotUseItemsWithStartBefore + " " + Helper.ToNiceTime(Properties.Settings.Default.TortefenDelay_s) + " #" + tir.Item.IndexTir + "'" + tir.Item.Name + "' (" + Helper.ToNiceTime(tir.Item.getAbsoluteStart()) + ")");
 
-                if (iii.Item.GetType() == typeof(BombTool))
+                if (tir.Item.GetType() == typeof(BombTool))
                 {
-                    oxb = (object)iii.Item as BombTool;
+                    bomb = tir.Item as BombTool;
                     // Count the effects on each line; duplicate lines become warnings, and line -1
                     // means not assigned.
-                    if (lgs.ContainsKey(oxb.Ligne))
-                        lgs[oxb.Ligne]++;
+                    if (lineCounts.ContainsKey(bomb.Ligne))
+                        lineCounts[bomb.Ligne]++;
                     else
-                        lgs.Add(oxb.Ligne, 1);
+                        lineCounts.Add(bomb.Ligne, 1);
 
                     // Lines must stay within 0–599 for the device; above 599 is an error.
-                    if (oxb.Ligne > 599)
-                        errors.AppendLine(Langue.lineError + " " + iii.Item.IndexTir + " '" + iii.Item.Name + "' (" + oxb.Ligne + " > 599)");
+                    if (bomb.Ligne > 599)
+                        errors.AppendLine(Langue.lineError + " " + tir.Item.IndexTir + " '" + tir.Item.Name + "' (" + bomb.Ligne + " > 599)");
 
                     if (first)
                         first = false;
@@ -748,38 +744,37 @@ namespace cyteVik
                         // in list order, so the list must already be sorted. Example: effects at
                         // 10.0 s and 10.2 s with a minimum of 0.5 s give an error showing 0.2 s.
                         var delta = TimeSpan.FromSeconds(Properties.Settings.Default.delayMinShots_s);
-                        var nextt = oxb.getAbsoluteStart().Subtract(lastEnd);
-                        if (nextt.CompareTo(delta) < 0)
-                            errors.AppendLine(Langue.delayTooShortBetweenShot + " " + lastTirr.Item.IndexTir + "'" + lastTirr.Item.Name + "' (" + Helper.ToNiceTime(lastTirr.Item.getAbsoluteStart()) + ") " + Langue.and + " " + iii.Item.IndexTir + "'" + iii.Item.Name + "' (" + Helper.ToNiceTime(iii.Item.getAbsoluteStart()) + ") : " + Helper.ToNiceTime(nextt) +
+                        var gap = bomb.getAbsoluteStart().Subtract(lastEnd);
+                        if (gap.CompareTo(delta) < 0)
+                            errors.AppendLine(Langue.delayTooShortBetweenShot + " " + lastBombTir.Item.IndexTir + "'" + lastBombTir.Item.Name + "' (" + Helper.ToNiceTime(lastBombTir.Item.getAbsoluteStart()) + ") " + Langue.and + " " + tir.Item.IndexTir + "'" + tir.Item.Name + "' (" + Helper.ToNiceTime(tir.Item.getAbsoluteStart()) + ") : " + Helper.ToNiceTime(gap) +
                                 " ...(" + Helper.ToNiceTime(delta) + ")");
                     }
-                    lastEnd = oxb.getAbsoluteStart();
-                    lastTirr = oxb._Tir;
+                    lastEnd = bomb.getAbsoluteStart();
+                    lastBombTir = bomb._Tir;
                 }
-                else if (oxb != null)
+                else if (bomb != null)
                 {
-                    var thus = iii.Item.getAbsoluteStart();
                     // A pause or action between the absolute start and the effect start of that
                     // effect gives a warning; both bounds count.
-                    if (thus.CompareTo(oxb.getAbsoluteStart()) >= 0 && thus.CompareTo(oxb.getEffectStart()) <= 0)
-                        warnings.AppendLine(Langue.pauseevent + " " + iii.Item.IndexTir + "'" + iii.Item.Name + "' (" + Helper.ToNiceTime(iii.Item.getAbsoluteStart()) + ") " + Langue.occursDuringAnotherShot + " " + oxb.IndexTir + "'" + oxb.Name + "' (" + Helper.ToNiceTime(oxb.getAbsoluteStart()) + ") " + Langue.and + "(" + Helper.ToNiceTime(oxb.getEffectStart()) + ") ");
+                    if (start.CompareTo(bomb.getAbsoluteStart()) >= 0 && start.CompareTo(bomb.getEffectStart()) <= 0)
+                        warnings.AppendLine(Langue.pauseevent + " " + tir.Item.IndexTir + "'" + tir.Item.Name + "' (" + Helper.ToNiceTime(tir.Item.getAbsoluteStart()) + ") " + Langue.occursDuringAnotherShot + " " + bomb.IndexTir + "'" + bomb.Name + "' (" + Helper.ToNiceTime(bomb.getAbsoluteStart()) + ") " + Langue.and + "(" + Helper.ToNiceTime(bomb.getEffectStart()) + ") ");
                 }
             }
 
-            foreach (var ui in lgs)
+            foreach (var line in lineCounts)
             {
                 // Line -1 is left out here because unassigned effects are reported as an error
                 // below.
-                if (ui.Key > -1 && ui.Value > 1)
-                    warnings.AppendLine("Line " + ui.Key.ToString("D3") + " " + Langue.isAssigned + " " + ui.Value + " " + Langue.time);
+                if (line.Key > -1 && line.Value > 1)
+                    warnings.AppendLine("Line " + line.Key.ToString("D3") + " " + Langue.isAssigned + " " + line.Value + " " + Langue.time);
             }
 
-            if (lgs.ContainsKey(-1))
+            if (lineCounts.ContainsKey(-1))
             {
-                if (lgs[-1] == 1)
-                    errors.AppendLine(lgs[-1].ToString() + " " + Langue.bombNotAssigned);
+                if (lineCounts[-1] == 1)
+                    errors.AppendLine(lineCounts[-1].ToString() + " " + Langue.bombNotAssigned);
                 else
-                    errors.AppendLine(lgs[-1].ToString() + " " + Langue.bombsNotAssigned);
+                    errors.AppendLine(lineCounts[-1].ToString() + " " + Langue.bombsNotAssigned);
             }
 
             // An error is shown only when neither the wave output nor the main output stream
@@ -800,11 +795,11 @@ namespace cyteVik
 
                         // The version is EEPROM 1021 plus EEPROM 1022 divided by ten. Example: 2
                         // and 3 give 2.3.
-                        var v = oxy_readEEPROM(1021u);
-                        var sv = oxy_readEEPROM(1022u);
-                        var fv = v + sv / 10.0;
-                        if (fv < Parameters.TortefenMinimumVersion)
-                            errors.AppendLine(Langue.tortefenVersionError + " " + fv.ToString() + " < " + Parameters.TortefenMinimumVersion.ToString());
+                        var major = oxy_readEEPROM(1021u);
+                        var minor = oxy_readEEPROM(1022u);
+                        var version = major + minor / 10.0;
+                        if (version < Parameters.TortefenMinimumVersion)
+                            errors.AppendLine(Langue.tortefenVersionError + " " + version.ToString() + " < " + Parameters.TortefenMinimumVersion.ToString());
 
                         var buff = new byte[4];
                         // The serial number is four EEPROM bytes from 1016 onward, read in
@@ -819,11 +814,11 @@ namespace cyteVik
 
                     isConnected = true;
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
                     // Any failure while connecting or reading is logged, and it is reported only
                     // as the generic port error below.
-                    log_d(ex1.Message);
+                    log_d(ex.Message);
                 }
                 if (!isConnected)
                     errors.AppendLine(Langue.noCommPortAvailable + " : " + oxySerialPort.PortName);
@@ -847,8 +842,8 @@ namespace cyteVik
             // would make it flicker.
             if (e.X != previousAudio)
             {
-                var st = Parameters.PositionEcranToTimeSpan(e.X);                
-                this.mainToolTip.SetToolTip(this.audioPictureBox, Helper.ToNiceTime(st));
+                var time = Parameters.PositionEcranToTimeSpan(e.X);                
+                this.mainToolTip.SetToolTip(this.audioPictureBox, Helper.ToNiceTime(time));
                 previousAudio = e.X;
             }
         }
@@ -857,8 +852,8 @@ namespace cyteVik
         {
             if (e.X != previousTimeline)
             {
-                var st = Parameters.PositionEcranToTotalTimeSpan(e.X);
-                this.mainToolTip.SetToolTip(this.timeLinePictureBox, Helper.ToNiceTime(st));
+                var time = Parameters.PositionEcranToTotalTimeSpan(e.X);
+                this.mainToolTip.SetToolTip(this.timeLinePictureBox, Helper.ToNiceTime(time));
                 previousTimeline = e.X;
             }
         }
@@ -867,8 +862,8 @@ namespace cyteVik
         {
             if (e.X != previousHelper)
             {
-                var st = Parameters.PositionEcranToTimeSpan(e.X);
-                this.mainToolTip.SetToolTip(this.helperPictureBox, Helper.ToNiceTime(st));
+                var time = Parameters.PositionEcranToTimeSpan(e.X);
+                this.mainToolTip.SetToolTip(this.helperPictureBox, Helper.ToNiceTime(time));
                 previousHelper = e.X;
             }
         }
@@ -877,8 +872,8 @@ namespace cyteVik
         {
             if (previousHelperTop != e.X)
             {
-                var st = Parameters.PositionEcranToTotalTimeSpan(e.X);
-                this.mainToolTip.SetToolTip(this.helperTopPictureBox, Helper.ToNiceTime(st));
+                var time = Parameters.PositionEcranToTotalTimeSpan(e.X);
+                this.mainToolTip.SetToolTip(this.helperTopPictureBox, Helper.ToNiceTime(time));
                 previousHelperTop = e.X;
             }
         }
@@ -951,7 +946,7 @@ namespace cyteVik
             addBombToolStripMenuItem.Text = Langue.addAnEffect;
             addUserToolStripMenuItem.Text = Langue.addUserAction;
             copierTirToolStripMenuItem.Text = Langue.copy;
-            CollerTirToolStripMenuItem.Text = Langue.paste;
+            collerTirToolStripMenuItem.Text = Langue.paste;
             centerIciToolStripMenuItem.Text = Langue.centerHere;
             couperTirToolStripMenuItem.Text = Langue.cut;
             supprimerTirToolStripMenuItem.Text = Langue.delete;
@@ -962,20 +957,20 @@ namespace cyteVik
             shiftLeftToolStripButton.ToolTipText = Langue.shiftLeft;
             shiftRightToolStripButton.ToolTipText = Langue.shiftRight;
 
-            toolStripButton12.ToolTipText = Langue.audioRestart;
-            toolStripButton13.ToolTipText = Langue.audioRewind;
-            toolStripButton14.ToolTipText = Langue.audioPause;
-            toolStripButton15.ToolTipText = Langue.audioPlay;
-            toolStripButton16.ToolTipText = Langue.audioStop;
-            toolStripButton17.ToolTipText = Langue.audioFastForward;
-            toolStripButton18.ToolTipText = Langue.audioEnd;
+            restartDisplayedToolStripButton.ToolTipText = Langue.audioRestart;
+            rewindDisplayedToolStripButton.ToolTipText = Langue.audioRewind;
+            pauseDisplayedToolStripButton.ToolTipText = Langue.audioPause;
+            playDisplayedToolStripButton.ToolTipText = Langue.audioPlay;
+            stopDisplayedToolStripButton.ToolTipText = Langue.audioStop;
+            fastForwardDisplayedToolStripButton.ToolTipText = Langue.audioFastForward;
+            endDisplayedToolStripButton.ToolTipText = Langue.audioEnd;
             mainToolTip.SetToolTip(rightVisuLabel, Langue.zoomEnd);
             mainToolTip.SetToolTip(leftVisuLabel, Langue.zoomStart);
             mainToolTip.SetToolTip(leftAudioLabel, Langue.audioStartMark);
             monoStereoToolStripButton.ToolTipText = Langue.monostrereo;
-            toolStripButton8.ToolTipText = Langue.addAnEffect;
-            toolStripButton9.ToolTipText = Langue.addADelay;
-            toolStripButton10.ToolTipText = Langue.addUserAction;
+            addBombToolStripButton.ToolTipText = Langue.addAnEffect;
+            addDelayToolStripButton.ToolTipText = Langue.addADelay;
+            addUserToolStripButton.ToolTipText = Langue.addUserAction;
             reorganisationToolStripButton.ToolTipText = Langue.reorganisation;
             newProjectToolStripButton.ToolTipText = Langue.newProject;
             loadProjectToolStripButton.ToolTipText = Langue.openExistingProject;
@@ -991,13 +986,13 @@ namespace cyteVik
             aboutToolStripButton.ToolTipText = Langue.about;
             ouvrirMP3ToolStripButton.ToolTipText = Langue.openMP3;
 
-            toolStripButton1.ToolTipText = Langue.audioRestart;
-            toolStripButton2.ToolTipText = Langue.audioRewind;
-            toolStripButton3.ToolTipText = Langue.audioPause;
-            toolStripButton4.ToolTipText = Langue.audioPlay;
-            toolStripButton5.ToolTipText = Langue.audioStop;
-            toolStripButton6.ToolTipText = Langue.audioFastForward;
-            toolStripButton7.ToolTipText = Langue.audioEnd;
+            restartToolStripButton.ToolTipText = Langue.audioRestart;
+            rewindToolStripButton.ToolTipText = Langue.audioRewind;
+            pauseToolStripButton.ToolTipText = Langue.audioPause;
+            playToolStripButton.ToolTipText = Langue.audioPlay;
+            stopToolStripButton.ToolTipText = Langue.audioStop;
+            fastForwardToolStripButton.ToolTipText = Langue.audioFastForward;
+            endToolStripButton.ToolTipText = Langue.audioEnd;
 
             projectSaveFileDialog.Filter = Langue.projectfilter;
             projectSaveFileDialog.Title = Langue.saveProjectTitle;

@@ -92,8 +92,8 @@ namespace cyteVik
             Control c = sender as Control;
             if (c != null)
             {
-                ToolBase p = c.Tag as ToolBase;
-                if (p != null)
+                ToolBase tool = c.Tag as ToolBase;
+                if (tool != null)
                 {
                     if (lastTir != null)
                     {
@@ -109,11 +109,11 @@ namespace cyteVik
 
                     lastTir = null;
 
-                    if (p != null)
+                    if (tool != null)
                     {
-                        lastTir = p._Tir;
+                        lastTir = tool._Tir;
                     }
-                    toolsPropertyGrid.SelectedObject = p;
+                    toolsPropertyGrid.SelectedObject = tool;
                     if (lastTir != null)
                     {
                         lastTir.Select();
@@ -130,7 +130,7 @@ namespace cyteVik
         private void ligneContextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             copierTirToolStripMenuItem.Enabled = (lastTir != null);
-            CollerTirToolStripMenuItem.Enabled = isKnownClipboard();
+            collerTirToolStripMenuItem.Enabled = isKnownClipboard();
         }
 
         /// <summary>
@@ -169,8 +169,7 @@ namespace cyteVik
 
         private bool isKnownClipboard()
         {
-            bool r = Clipboard.ContainsData(typeof(BombTool).FullName) || Clipboard.ContainsData(typeof(UserTool).FullName) || Clipboard.ContainsData(typeof(DelayTool).FullName);
-            return r;
+            return Clipboard.ContainsData(typeof(BombTool).FullName) || Clipboard.ContainsData(typeof(UserTool).FullName) || Clipboard.ContainsData(typeof(DelayTool).FullName);
         }
 
         private void updateButtons()
@@ -178,11 +177,6 @@ namespace cyteVik
             couperToolStripButton.Enabled = (lastTir != null);
             copierToolStripButton.Enabled = (lastTir != null);
             collerToolStripButton.Enabled = isKnownClipboard();
-        }
-
-        private void addUserToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-
         }
 
         private void mainForm_Shown(object sender, EventArgs e)
@@ -202,13 +196,13 @@ namespace cyteVik
 
         private void addDelayToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Tir t = addATool(typeof(DelayTool));
+            addATool(typeof(DelayTool));
             updateDisplayAfterNewTool();
         }
 
-        private void addUserToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void addUserToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Tir t = addATool(typeof(UserTool));
+            addATool(typeof(UserTool));
             updateDisplayAfterNewTool();
         }
 
@@ -332,8 +326,7 @@ namespace cyteVik
 
         private void ouvrirToolStripButton_Click(object sender, EventArgs e)
         {
-            DialogResult r = mp3OpenFileDialog.ShowDialog();
-            if (r != DialogResult.OK)
+            if (mp3OpenFileDialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
@@ -451,9 +444,8 @@ namespace cyteVik
                         for (uint incChan = 0; incChan < channelCount; incChan++)
                         {
 
-                            float value = 0;
                             Array.Copy(buffer, incChan * bytesPerChannel, chanVal, 0, bytesPerChannel);
-                            value = BitConverter.ToSingle(chanVal, 0);
+                            float value = BitConverter.ToSingle(chanVal, 0);
 
                             // The first frame seeds channelMax, so a stream whose peak is below
                             // the zero of a new array is still measured from real data.
@@ -479,9 +471,9 @@ namespace cyteVik
                                 Array.Copy(buffer, 0, dataCache, posInCache, buffLength);
                                 posInCache += buffLength;
                             }
-                            catch (Exception exu)
+                            catch (Exception ex)
                             {
-                                CYMessageBox.Show(exu.Message);
+                                CYMessageBox.Show(ex.Message);
                             }
                         }
                     }
@@ -600,10 +592,10 @@ namespace cyteVik
                                     oxy_demandeConnexion();
                                     startOk = true;
                                 }
-                                catch (Exception eLpt)
+                                catch (Exception ex)
                                 {
                                     runManager.stop();
-                                    log_d(eLpt.Message);
+                                    log_d(ex.Message);
                                 }
                             }
                             else
@@ -615,29 +607,29 @@ namespace cyteVik
                             {
                                 previousEventLabel.Text = Langue.waitingEvent;
                                 nextEventLabel.Text = Langue.notyet;
-                                toolStripButton4.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
-                                toolStripButton15.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
-                                toolStripButton3.BackColor = Color.FromKnownColor(KnownColor.Control);
-                                toolStripButton14.BackColor = Color.FromKnownColor(KnownColor.Control);
-                                toolStripButton5.BackColor = Color.FromKnownColor(KnownColor.Control);
-                                toolStripButton16.BackColor = Color.FromKnownColor(KnownColor.Control);
+                                playToolStripButton.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
+                                playDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
+                                pauseToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                                pauseDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                                stopToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                                stopDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
                             }
                             break;
                         case RunManager.eRunnerMode.RunnerPause:
-                            toolStripButton4.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton15.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton3.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
-                            toolStripButton14.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
-                            toolStripButton5.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton16.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            playToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            playDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            pauseToolStripButton.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
+                            pauseDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
+                            stopToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            stopDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
                             break;
                         case RunManager.eRunnerMode.RunnerStop:
-                            toolStripButton4.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton15.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton3.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton14.BackColor = Color.FromKnownColor(KnownColor.Control);
-                            toolStripButton5.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
-                            toolStripButton16.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
+                            playToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            playDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            pauseToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            pauseDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.Control);
+                            stopToolStripButton.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
+                            stopDisplayedToolStripButton.BackColor = Color.FromKnownColor(KnownColor.ControlDark);
 
                             // Leaving a run always falls back to creator mode, after trying to
                             // close the firing connection in real mode.
@@ -648,9 +640,9 @@ namespace cyteVik
                                     checkPort();
                                     oxy_finConnexion();
                                 }
-                                catch (Exception eLpt)
+                                catch (Exception ex)
                                 {
-                                    log_d(eLpt.Message);
+                                    log_d(ex.Message);
                                 }
                             }
                             fireworksMode = eFireworksMode.eCreator;
@@ -662,9 +654,9 @@ namespace cyteVik
                 runManager.update();
 
                 // Affichage label maitre
-                string tx = Helper.ToNiceTime(runManager.CurrentRunner);
-                directTimeLabel.Text = tx;
-                directTimeBigLabel.Text = tx;
+                string time = Helper.ToNiceTime(runManager.CurrentRunner);
+                directTimeLabel.Text = time;
+                directTimeBigLabel.Text = time;
 
                 // Mise à jour de l'audio
                 if ((waveOut != null) && (mainOutputStream != null))
@@ -801,8 +793,8 @@ namespace cyteVik
                         directTimeBigLabel.BackColor = Color.Red;
                         CountDownColor = 10;
 
-                        Type t1 = expectedTir.Item.GetType();
-                        if (t1 == typeof(BombTool))
+                        Type expectedType = expectedTir.Item.GetType();
+                        if (expectedType == typeof(BombTool))
                         {
                             if (fireworksMode == eFireworksMode.eReal)
                             {
@@ -817,9 +809,9 @@ namespace cyteVik
                                     }
                                     oxy_cmdTirPc(((BombTool)expectedTir.Item).Ligne);
                                 }
-                                catch (Exception eLpt)
+                                catch (Exception ex)
                                 {
-                                    log_d(eLpt.Message);
+                                    log_d(ex.Message);
                                 }
                             }
                         }
@@ -830,12 +822,12 @@ namespace cyteVik
                             // the show.
                             if (fireworksMode != eFireworksMode.eCreator)
                             {
-                                if (t1 == typeof(DelayTool))
+                                if (expectedType == typeof(DelayTool))
                                 {
                                     fireworksWaitUntil = now.Add(((DelayTool)expectedTir.Item).Duration);
                                     runManager.pause();
                                 }
-                                else if ((t1 == typeof(UserTool)) && (runManager.RunnerMode == RunManager.eRunnerMode.RunnerPlay))
+                                else if ((expectedType == typeof(UserTool)) && (runManager.RunnerMode == RunManager.eRunnerMode.RunnerPlay))
                                 {
                                     runManager.pause();
                                     needCancelFirework = true;
@@ -877,7 +869,7 @@ namespace cyteVik
         #endregion
         #region Boutons:
         // ce sédule... se joue...
-        private void toolStripButton4_Click(object sender, EventArgs e)
+        private void playToolStripButton_Click(object sender, EventArgs e)
         {
             fireworksMode = eFireworksMode.eCreator;
             if (tirs.reorderTir(false))
@@ -890,25 +882,25 @@ namespace cyteVik
             runManager.play();
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void rewindToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayAll;
             runManager.rewind();
         }
 
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void pauseToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayAll;
             runManager.pause();
         }
 
-        private void toolStripButton5_Click(object sender, EventArgs e)
+        private void stopToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayAll;
             runManager.stop();
         }
 
-        private void toolStripButton6_Click(object sender, EventArgs e)
+        private void fastForwardToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayAll;
             runManager.fastForward();
@@ -920,13 +912,13 @@ namespace cyteVik
             topsPanel.ResumeLayout();
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void restartToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayAll;
             runManager.restart();
         }
 
-        private void toolStripButton7_Click(object sender, EventArgs e)
+        private void endToolStripButton_Click(object sender, EventArgs e)
         {
             runManager.PlayMode = RunManager.ePlayMode.PlayAll;
             runManager.end();
@@ -953,9 +945,9 @@ namespace cyteVik
                         oxySerialPort.Close();
                     }
                 }
-                catch (Exception eClosing)
+                catch (Exception ex)
                 {
-                    log_d(eClosing.Message);
+                    log_d(ex.Message);
                 }
             }
             else
@@ -969,13 +961,13 @@ namespace cyteVik
 
         private void toolsPropertyGrid_PropertyValueChanged(object s, System.Windows.Forms.PropertyValueChangedEventArgs e)
         {
-            ToolBase b = toolsPropertyGrid.SelectedObject as ToolBase;
-            if (b != null)
+            ToolBase tool = toolsPropertyGrid.SelectedObject as ToolBase;
+            if (tool != null)
             {
-                b.updateContent();
-                b.UpdateSize();
-                b._Tir.UpdateInfos();
-                CurrentMarker = b.getEffectStart(); // center all on current value
+                tool.updateContent();
+                tool.UpdateSize();
+                tool._Tir.UpdateInfos();
+                CurrentMarker = tool.getEffectStart(); // center all on current value
                 audioPictureBox.Refresh();
                 helperPictureBox.Refresh();
             }
@@ -988,7 +980,7 @@ namespace cyteVik
                 updateCaption();
             }
             // ugly hack to avoid refresh the grid
-            toolsPropertyGrid.SelectedObject = b;
+            toolsPropertyGrid.SelectedObject = tool;
         }
         #endregion
         #region Tools management
@@ -1018,7 +1010,7 @@ namespace cyteVik
             }
         }
 
-        private void toolStripButton8_Click(object sender, EventArgs e)
+        private void addBombToolStripButton_Click(object sender, EventArgs e)
         {
             addABombWithSelecter();
         }
@@ -1026,8 +1018,7 @@ namespace cyteVik
         {
             bombSelecter.loadDataSet();
 
-            DialogResult r = bombSelecter.ShowDialog();
-            if (r != DialogResult.OK)
+            if (bombSelecter.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
@@ -1080,15 +1071,15 @@ namespace cyteVik
             }
         }
 
-        private void toolStripButton9_Click(object sender, EventArgs e)
+        private void addDelayToolStripButton_Click(object sender, EventArgs e)
         {
-            Tir t = addATool(typeof(DelayTool));
+            addATool(typeof(DelayTool));
             updateDisplayAfterNewTool();
         }
 
-        private void toolStripButton10_Click(object sender, EventArgs e)
+        private void addUserToolStripButton_Click(object sender, EventArgs e)
         {
-            Tir t = addATool(typeof(UserTool));
+            addATool(typeof(UserTool));
             updateDisplayAfterNewTool();
         }
 

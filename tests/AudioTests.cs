@@ -189,7 +189,7 @@ namespace cyteVik.Tests
                 Assert.Equal("00:01:00.00", Ui.Get<Label>(f, "stopLabel").Text);
                 Ui.Get<PictureBox>(f, "timeLinePictureBox").Refresh();
 
-                Ui.Get<ToolStripButton>(f, "toolStripButton9").PerformClick();
+                Ui.Get<ToolStripButton>(f, "addDelayToolStripButton").PerformClick();
                 Assert.Equal(TimeSpan.FromSeconds(30), Ui.Get<Tirs>(f, "tirs").Items[0].Item.StartTime);
             }
             finally
@@ -314,35 +314,35 @@ namespace cyteVik.Tests
             try
             {
                 // toute la durée (0 à 6 s) : un dixième par pas, puis lecture
-                Assert.Equal(0.6, click("toolStripButton6"));
-                click("toolStripButton4");
+                Assert.Equal(0.6, click("fastForwardToolStripButton"));
+                click("playToolStripButton");
                 WaveOut device = Ui.Get<WaveOut>(f, "waveOut");
                 Assert.Equal(PlaybackState.Playing, device.PlaybackState);
                 Assert.Equal(0.6, Math.Round(Ui.Get<WaveStream>(f, "mainOutputStream").CurrentTime.TotalSeconds, 2));
                 System.Threading.Thread.Sleep(200);
                 Ui.Call(f, "progressionRunner");
-                double paused = click("toolStripButton3");
+                double paused = click("pauseToolStripButton");
                 Assert.True(paused >= 0.8);
                 Assert.Equal(PlaybackState.Stopped, device.PlaybackState);
                 System.Threading.Thread.Sleep(100);
-                Assert.Equal(paused, click("toolStripButton3"));
-                Assert.Equal(6, click("toolStripButton7"));
-                Assert.Equal(5.4, click("toolStripButton2"));
-                Assert.Equal(0, click("toolStripButton1"));
-                click("toolStripButton4");
-                Assert.Equal(0, click("toolStripButton5"));
+                Assert.Equal(paused, click("pauseToolStripButton"));
+                Assert.Equal(6, click("endToolStripButton"));
+                Assert.Equal(5.4, click("rewindToolStripButton"));
+                Assert.Equal(0, click("restartToolStripButton"));
+                click("playToolStripButton");
+                Assert.Equal(0, click("stopToolStripButton"));
                 Assert.Equal(RunManager.eRunnerMode.RunnerStop, run.RunnerMode);
 
                 // la partie affichée (2 à 4 s)
                 Parameters.visuStart = TimeSpan.FromSeconds(2);
                 Parameters.visuStop = TimeSpan.FromSeconds(4);
-                Assert.Equal(4, click("toolStripButton18"));
-                Assert.Equal(2, click("toolStripButton12"));
-                Assert.Equal(2.2, click("toolStripButton17"));
-                Assert.Equal(2, click("toolStripButton13"));
-                click("toolStripButton15");
+                Assert.Equal(4, click("endDisplayedToolStripButton"));
+                Assert.Equal(2, click("restartDisplayedToolStripButton"));
+                Assert.Equal(2.2, click("fastForwardDisplayedToolStripButton"));
+                Assert.Equal(2, click("rewindDisplayedToolStripButton"));
+                click("playDisplayedToolStripButton");
                 Assert.Equal(RunManager.ePlayMode.PlayDisplayed, run.PlayMode);
-                Assert.Equal(2, click("toolStripButton16"));
+                Assert.Equal(2, click("stopDisplayedToolStripButton"));
 
                 // un double clic sur les bandes d'aide y saute
                 PictureBox top = Ui.Get<PictureBox>(f, "helperTopPictureBox"), bottom = Ui.Get<PictureBox>(f, "helperPictureBox");

@@ -60,7 +60,7 @@ namespace cyteVik.Tests
                 // sans la case, l'effet part sans pré-tir
                 preFire.Checked = false;
                 Ui.Answer(Choose("Red comet"));
-                Ui.Get<ToolStripButton>(f, "toolStripButton8").PerformClick();
+                Ui.Get<ToolStripButton>(f, "addBombToolStripButton").PerformClick();
                 Assert.Equal(TimeSpan.Zero, ((BombTool)tirs.Items[1].Item).BombStartBefore);
             }
             finally
@@ -77,7 +77,7 @@ namespace cyteVik.Tests
             try
             {
                 TimeSpan middle = MiddleOfView();
-                Ui.Get<ToolStripButton>(f, "toolStripButton9").PerformClick();
+                Ui.Get<ToolStripButton>(f, "addDelayToolStripButton").PerformClick();
                 Ui.Call(f, "mainForm_KeyDown", f, new KeyEventArgs(Keys.Control | Keys.U));
 
                 Tirs tirs = Ui.Get<Tirs>(f, "tirs");

@@ -83,7 +83,7 @@ namespace cyteVik.Tests
             mainForm f = Ui.Open();
             string file = Path.Combine(Ui.Home, "asked.zip_opc");
             ToolStripButton newProject = Ui.Get<ToolStripButton>(f, "newProjectToolStripButton");
-            ToolStripButton addDelay = Ui.Get<ToolStripButton>(f, "toolStripButton9");
+            ToolStripButton addDelay = Ui.Get<ToolStripButton>(f, "addDelayToolStripButton");
             Tirs tirs = Ui.Get<Tirs>(f, "tirs");
             try
             {
@@ -121,7 +121,7 @@ namespace cyteVik.Tests
             mainForm f = Ui.Open();
             try
             {
-                Ui.Get<ToolStripButton>(f, "toolStripButton9").PerformClick();
+                Ui.Get<ToolStripButton>(f, "addDelayToolStripButton").PerformClick();
                 Ui.Answer("Cancel");
                 Ui.Get<ToolStripSplitButton>(f, "saveProjectToolStripSplitButton").PerformButtonClick();
                 Assert.Contains("(*)", f.Text);
