@@ -26,19 +26,19 @@ namespace cyteVik
 
             visibleEventsCount = 0;
             TimeSpan effectStart;
-            foreach (Tir _t in tirs.Items)
+            foreach (Tir tir in tirs.Items)
             {
-                effectStart = _t.Item.getEffectStart();
+                effectStart = tir.Item.getEffectStart();
                 // A cue is listed when its effect time lies within the view, ends included; where
                 // it starts does not matter. Only BombTool items are taken here.
-                if (effectStart.CompareTo(Parameters.visuStart) >= 0 && effectStart.CompareTo(Parameters.visuStop) <= 0 && _t.Item.GetType() == typeof(BombTool))
+                if (effectStart.CompareTo(Parameters.visuStart) >= 0 && effectStart.CompareTo(Parameters.visuStop) <= 0 && tir.Item.GetType() == typeof(BombTool))
                 {
                     // The start is clamped to visuStart, so a cue whose start lies to the left of
                     // the view still gets its circle at the left edge.
-                    VisibleEventsStarts[visibleEventsCount] = TimeSpan.FromTicks(Math.Max(Parameters.visuStart.Ticks, _t.Item.getAbsoluteStart().Ticks));
+                    VisibleEventsStarts[visibleEventsCount] = TimeSpan.FromTicks(Math.Max(Parameters.visuStart.Ticks, tir.Item.getAbsoluteStart().Ticks));
                     VisibleEventsEffects[visibleEventsCount] = effectStart;
-                    VisibleId[visibleEventsCount] = _t.Item.IndexTir;
-                    VisibleLigne[visibleEventsCount] = ((BombTool)_t.Item).Ligne;
+                    VisibleId[visibleEventsCount] = tir.Item.IndexTir;
+                    VisibleLigne[visibleEventsCount] = ((BombTool)tir.Item).Ligne;
                     ++visibleEventsCount;
                 }
             }
@@ -51,15 +51,15 @@ namespace cyteVik
 
             visibleEventsCount = 0;
             TimeSpan effectStart;
-            foreach (Tir _t in tirs.Items)
+            foreach (Tir tir in tirs.Items)
             {
-                effectStart = _t.Item.getEffectStart();
+                effectStart = tir.Item.getEffectStart();
                 // This is the same visibility test as for bombs, but for every tool type except
                 // BombTool.
-                if (effectStart.CompareTo(Parameters.visuStart) >= 0 && effectStart.CompareTo(Parameters.visuStop) <= 0 && _t.Item.GetType() != typeof(BombTool))
+                if (effectStart.CompareTo(Parameters.visuStart) >= 0 && effectStart.CompareTo(Parameters.visuStop) <= 0 && tir.Item.GetType() != typeof(BombTool))
                 {
                     VisibleEvents[visibleEventsCount] = effectStart;
-                    VisibleId[visibleEventsCount] = _t.Item.IndexTir;
+                    VisibleId[visibleEventsCount] = tir.Item.IndexTir;
                     ++visibleEventsCount;
                 }
             }
@@ -74,8 +74,7 @@ namespace cyteVik
         /// <returns></returns>
         private bool StillSameAudioParameters(int VisuWidth)
         {
-            bool same = false;
-            same = (0 == Parameters.audioStart.CompareTo(cacheAudioStart));
+            bool same = (0 == Parameters.audioStart.CompareTo(cacheAudioStart));
 
             same &= 0 == mainOutputStream.TotalTime.CompareTo(cacheTotalTime);
             same &= (timeLinePictureBox.Width == cachePictureWidth);
@@ -232,7 +231,7 @@ namespace cyteVik
             bool goingUp = true;
             int lowY = Parameters.panelHeight - 10;
             int highY = 10;
-            int currentY = 10;
+            int currentY = highY;
 
             for (int i = 0; i < visibleEventsCount; ++i)
             {
@@ -244,7 +243,7 @@ namespace cyteVik
                 if (goingUp)
                 {
                     currentY += 4;
-                    if (currentY >= Parameters.panelHeight - 10)
+                    if (currentY >= lowY)
                     {
                         currentY = lowY;
                         goingUp = false;
@@ -467,12 +466,12 @@ namespace cyteVik
 
                     if (e.Control)
                     {
-                        this.Cursor = CreateCursor((Bitmap)global::cyteVik.Properties.Resources.zoom_out, 3, 3);
+                        this.Cursor = CreateCursor(global::cyteVik.Properties.Resources.zoom_out, 3, 3);
                         inAudioZoomOut = true;
                     }
                     else
                     {
-                        this.Cursor = CreateCursor((Bitmap)global::cyteVik.Properties.Resources.zoom_in, 3, 3);
+                        this.Cursor = CreateCursor(global::cyteVik.Properties.Resources.zoom_in, 3, 3);
                         inAudioZoomOut = false;
                     }
                 }
@@ -525,8 +524,10 @@ namespace cyteVik
             }
 
             if (e.Control)
-                detectGenetecModeCtrl = true; if (e.Shift)
-                detectGenetecModeShift = true; if (e.Alt)
+                detectGenetecModeCtrl = true;
+            if (e.Shift)
+                detectGenetecModeShift = true;
+            if (e.Alt)
                 detectGenetecModeAlt = true;
         }
 
@@ -600,9 +601,9 @@ namespace cyteVik
                 }
 
                 
-                SizeF SSTOP = g.MeasureString(Helper.ToNiceTime(Parameters.visuStop), Parameters.SmallFont);
+                SizeF stopSize = g.MeasureString(Helper.ToNiceTime(Parameters.visuStop), Parameters.SmallFont);
                 g.DrawString(Helper.ToNiceTime(Parameters.visuStart), Parameters.SmallFont, Brushes.DarkOrange, 0, 0);
-                g.DrawString(Helper.ToNiceTime(Parameters.visuStop), Parameters.SmallFont, Brushes.DarkOrange, Parameters.panelWidth - SSTOP.Width, 0);
+                g.DrawString(Helper.ToNiceTime(Parameters.visuStop), Parameters.SmallFont, Brushes.DarkOrange, Parameters.panelWidth - stopSize.Width, 0);
 
                 audioPictureBox.ResumeLayout();
                 GInside--;
@@ -611,10 +612,10 @@ namespace cyteVik
 
         private void zoomInToolStripButton_Click(object sender, EventArgs e)
         {
-            TimeSpan etat = Parameters.visuStop.Subtract(Parameters.visuStart);
+            TimeSpan visibleSpan = Parameters.visuStop.Subtract(Parameters.visuStart);
 
-            TimeSpan mid = TimeSpan.FromSeconds(Parameters.visuStart.TotalSeconds + etat.TotalSeconds / 2.0);
-            performZoomIn(mid, etat);
+            TimeSpan mid = TimeSpan.FromSeconds(Parameters.visuStart.TotalSeconds + visibleSpan.TotalSeconds / 2.0);
+            performZoomIn(mid, visibleSpan);
         }
 
         private void performZoomIn(TimeSpan mid, TimeSpan ecart)
@@ -632,9 +633,9 @@ namespace cyteVik
 
         private void zoomOutToolStripButton_Click(object sender, EventArgs e)
         {
-            TimeSpan etat = Parameters.visuStop.Subtract(Parameters.visuStart);
-            TimeSpan mid = TimeSpan.FromSeconds(Parameters.visuStart.TotalSeconds + etat.TotalSeconds / 2.0);
-            performZoomOut(mid, etat);
+            TimeSpan visibleSpan = Parameters.visuStop.Subtract(Parameters.visuStart);
+            TimeSpan mid = TimeSpan.FromSeconds(Parameters.visuStart.TotalSeconds + visibleSpan.TotalSeconds / 2.0);
+            performZoomOut(mid, visibleSpan);
         }
 
         private void performZoomOut(TimeSpan mid, TimeSpan ecart)
@@ -1103,7 +1104,7 @@ namespace cyteVik
             {
                 oxySerialPort.Open();
                 // ParityReplace is set only when the port is opened here; Mono does not implement it.
-                try { oxySerialPort.ParityReplace = (byte)0; } catch (NotImplementedException) { }
+                try { oxySerialPort.ParityReplace = 0; } catch (NotImplementedException) { }
             }
             if (!oxySerialPort.IsOpen)
                 throw new Exception("Cannot open comm port " + oxySerialPort.PortName);
