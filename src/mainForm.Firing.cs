@@ -43,7 +43,7 @@ namespace cyteVik
                     var res=CYMessageBox.Show(Langue.feuxStartConfirmation, Langue.feuxStartCaption, CYMessageBox.CYButtons.YesNo, CYMessageBox.CYIcon.Question);
                     if (res == DialogResult.Yes)
                     {  
-                       using (var fr=new countdownForm())
+                       using (var countdown=new countdownForm())
                         {
                             if (MemoryPosition.getMemoryPosition(out startFrom, this.projectName))
                             {
@@ -54,11 +54,11 @@ namespace cyteVik
                                     MemoryPosition.removeMemoryPosition();
                                 }
                                 else 
-                                    fr.previousExist(startFrom);
+                                    countdown.previousExist(startFrom);
                             }
-                            fr.enableStartChange(startOptions,Parameters.durationMax);
-                            var ret=fr.ShowDialog();
-                            if (ret == System.Windows.Forms.DialogResult.OK)
+                            countdown.enableStartChange(startOptions,Parameters.durationMax);
+                            var answer=countdown.ShowDialog();
+                            if (answer == System.Windows.Forms.DialogResult.OK)
                             {
                                 this.fireworksMode = eFireworksMode.eReal;
                                 updateFireworksButtons();
@@ -68,7 +68,7 @@ namespace cyteVik
                                 this.runManager.PlayMode = RunManager.ePlayMode.PlayAll;
                                 this.runManager.play();
                             }
-                            else if (ret == System.Windows.Forms.DialogResult.Retry)
+                            else if (answer == System.Windows.Forms.DialogResult.Retry)
                             {
                                 this.fireworksMode = eFireworksMode.eReal;
                                 updateFireworksButtons();
@@ -77,7 +77,7 @@ namespace cyteVik
                                 this.expectedTir = null;
                                 this.runManager.Reset();
                                 this.runManager.PlayMode = RunManager.ePlayMode.PlayAll;
-                                this.runManager.registerMotion(fr.Start);
+                                this.runManager.registerMotion(countdown.Start);
                                 this.runManager.play();
                             }
                         }
@@ -179,23 +179,23 @@ namespace cyteVik
                 oxy_demandeConnexion();
                 string type = oxy_typeAppareil();
                 info += "Type:" + type + Environment.NewLine;
-                string version = oxy_versionCircuit();
-                info += "Version circuit:" + version + Environment.NewLine;
-                string versionor = oxy_versionOriginale();
-                info += "Version originale:" + versionor + Environment.NewLine;
+                string circuitVersion = oxy_versionCircuit();
+                info += "Version circuit:" + circuitVersion + Environment.NewLine;
+                string originalVersion = oxy_versionOriginale();
+                info += "Version originale:" + originalVersion + Environment.NewLine;
                 // Version and serial number are read from EEPROM address 1016 onward: bytes 0..3
                 // hold the serial number, bytes 5 and 6 the version parts.
-                byte vsoft = oxy_readEEPROM(1016 + 5);
-                byte vmaj = oxy_readEEPROM(1016 + 6);
-                info += "Version:" + vsoft.ToString() + "." + vmaj.ToString() + Environment.NewLine;
-                byte[] b = new byte[4];
-                for (uint t = 0; t < 4; t++)
+                byte major = oxy_readEEPROM(1016 + 5);
+                byte minor = oxy_readEEPROM(1016 + 6);
+                info += "Version:" + major.ToString() + "." + minor.ToString() + Environment.NewLine;
+                byte[] serial = new byte[4];
+                for (uint i = 0; i < 4; i++)
                 {
-                    b[t] = oxy_readEEPROM(1016 + t);
+                    serial[i] = oxy_readEEPROM(1016 + i);
                 }
                 // The four bytes are assembled in the machine's byte order, which on Windows is
                 // little-endian.
-                info += "SN:" + BitConverter.ToUInt32(b, 0) + Environment.NewLine;
+                info += "SN:" + BitConverter.ToUInt32(serial, 0) + Environment.NewLine;
             }
             catch (Exception ex)
             {
@@ -204,7 +204,6 @@ namespace cyteVik
                 info += ex.Message;
             }
             CYMessageBox.Show(info);
-            return;
         }
 
         public enum eDisplayMode
@@ -233,8 +232,8 @@ namespace cyteVik
                 this.runManager.pause();
                 this.runnerTimer.Stop();
                 this.progressionRunner();
-                DialogResult res2 = CYMessageBox.Show(Langue.confirmationCancel, Langue.cancelFireworks, CYMessageBox.CYButtons.YesNo, CYMessageBox.CYIcon.Question);
-                if (res2 == DialogResult.Yes)
+                DialogResult answer = CYMessageBox.Show(Langue.confirmationCancel, Langue.cancelFireworks, CYMessageBox.CYButtons.YesNo, CYMessageBox.CYIcon.Question);
+                if (answer == DialogResult.Yes)
                 {
                     this.fireworksMode = eFireworksMode.eCreator;
                     updateFireworksButtons();
@@ -333,10 +332,10 @@ namespace cyteVik
                     return;
                 }
                 this.ReorderAndDisplay(true);
-                var d1 = DateTime.Now;
+                var now = DateTime.Now;
                 var sb = new StringBuilder(string.Empty);
                 sb.AppendLine("\"####################################\"");
-                sb.AppendLine("\"## " + d1.ToLongDateString() + " " + d1.ToLongTimeString() + "\"");
+                sb.AppendLine("\"## " + now.ToLongDateString() + " " + now.ToLongTimeString() + "\"");
                 sb.AppendLine("\"## " + Langue.projectFile + ":" + this.projectName + "\"");
                 sb.AppendLine("\"## " + Langue.projectDuration + ":" + Helper.ToNiceTime(Parameters.durationMax) + "\"");
                 if (!string.IsNullOrEmpty(this.mp3File))
@@ -353,33 +352,33 @@ namespace cyteVik
                 sb.AppendLine();
                 sb.AppendLine("Shot;Start;Difference;Name;Type;tortefen line;duration;information");
                 TimeSpan previous = TimeSpan.Zero;
-                var dicLigne = new Dictionary<int, Collection<int>>();
+                var shotsByLine = new Dictionary<int, Collection<int>>();
                 for (int i = 0; i < this.tirs.Count; i++)
                 {
-                    string Ligne = string.Empty;
+                    string columns = string.Empty;
                     var t = this.tirs.Items[i].Item;
                     // Exact type checks: a subclass of these tools matches no branch and gets an
                     // empty type column.
                     if (t.GetType() == typeof(BombTool))
                     {
-                        var bom = (t as BombTool);
-                        Ligne = Langue.bombTool + ";" + bom.Ligne.ToString("D3") + ";" + Helper.ToNiceTime(bom.Duration) + ";";
-                        if (!dicLigne.ContainsKey(bom.Ligne))
+                        var bomb = (t as BombTool);
+                        columns = Langue.bombTool + ";" + bomb.Ligne.ToString("D3") + ";" + Helper.ToNiceTime(bomb.Duration) + ";";
+                        if (!shotsByLine.ContainsKey(bomb.Ligne))
                         {
-                            dicLigne.Add(bom.Ligne, new Collection<int>());
+                            shotsByLine.Add(bomb.Ligne, new Collection<int>());
                         }
                         // Remembers each bomb's position in the list so the second report can
                         // group shots by firing line.
-                        dicLigne[bom.Ligne].Add(i);
+                        shotsByLine[bomb.Ligne].Add(i);
                     }
                     else if (t.GetType() == typeof(DelayTool))
                     {
-                        var del = (t as DelayTool);
-                        Ligne = Langue.delayTool + "; ;" + Helper.ToNiceTime(del.Duration) + ";";
+                        var delay = (t as DelayTool);
+                        columns = Langue.delayTool + "; ;" + Helper.ToNiceTime(delay.Duration) + ";";
                     }
                     else if (t.GetType() == typeof(UserTool))
                     {
-                        Ligne = Langue.userTool + "; ; ;";
+                        columns = Langue.userTool + "; ; ;";
                     }
                     TimeSpan diff = TimeSpan.Zero;
                     if (i != 0)
@@ -388,7 +387,7 @@ namespace cyteVik
                         // always shows zero.
                         diff = t.getAbsoluteStart().Subtract(previous);
                     }
-                    sb.AppendLine("[" + t.IndexTir + "];" + Helper.ToNiceTime(t.getAbsoluteStart()) + ";" + Helper.ToNiceTime(diff) + ";" + t.Name + ";" + Ligne + "(" + t.Information + ")");
+                    sb.AppendLine("[" + t.IndexTir + "];" + Helper.ToNiceTime(t.getAbsoluteStart()) + ";" + Helper.ToNiceTime(diff) + ";" + t.Name + ";" + columns + "(" + t.Information + ")");
                     previous = t.getAbsoluteStart();
                 }
                 var csvfilebytool = this.reportSaveFileDialog.FileName;
@@ -402,7 +401,7 @@ namespace cyteVik
                 using (var csvw = new StreamWriter(csvfilebyligne))
                 {
                     csvw.WriteLine("\"####################################\"");
-                    csvw.WriteLine("\"## " + d1.ToLongDateString() + " " + d1.ToLongTimeString() + "\"");
+                    csvw.WriteLine("\"## " + now.ToLongDateString() + " " + now.ToLongTimeString() + "\"");
                     csvw.WriteLine("\"## " + Langue.projectFile + ":" + this.projectName + "\"");
                     csvw.WriteLine("\"## " + Langue.projectDuration + ":" + Helper.ToNiceTime(Parameters.durationMax) + "\"");
                     if (!string.IsNullOrEmpty(this.mp3File))
@@ -418,16 +417,16 @@ namespace cyteVik
                     csvw.WriteLine("\"####################################\"");
                     csvw.WriteLine();
                     // Lines appear in the order each was first used, not sorted by number.
-                    foreach (KeyValuePair<int, Collection<int>> ligne in dicLigne)
+                    foreach (KeyValuePair<int, Collection<int>> ligne in shotsByLine)
                     {
                         csvw.WriteLine("###############");
                         csvw.WriteLine(Langue.tortefenLine + " : " + ligne.Key.ToString("D3"));
                         foreach (var i in ligne.Value)
                         {
-                            var bom = (this.tirs.Items[i].Item as BombTool);
-                            if (bom != null)
+                            var bomb = (this.tirs.Items[i].Item as BombTool);
+                            if (bomb != null)
                             {
-                                csvw.WriteLine(";[" + bom.IndexTir + "];" + Helper.ToNiceTime(bom.getAbsoluteStart()) + ";" + Helper.ToNiceTime(bom.Duration) + ";" + bom.Name + ";(" + bom.Information + ")");
+                                csvw.WriteLine(";[" + bomb.IndexTir + "];" + Helper.ToNiceTime(bomb.getAbsoluteStart()) + ";" + Helper.ToNiceTime(bomb.Duration) + ";" + bomb.Name + ";(" + bomb.Information + ")");
                             }
                         }
                     }
@@ -482,15 +481,15 @@ namespace cyteVik
                     CYMessageBox.Show(Langue.errorsExists, Langue.feuxStartCaption);
                     return;
                 }
-                using (var fr = new progTortefenForm(Path.GetFileNameWithoutExtension(this.projectName), true))
+                using (var dialog = new progTortefenForm(Path.GetFileNameWithoutExtension(this.projectName), true))
                 {
-                    DialogResult res = fr.ShowDialog();
+                    DialogResult res = dialog.ShowDialog();
                     if (res == System.Windows.Forms.DialogResult.OK)
                     {
                         try
                         {
                             GLockRefresh = true;
-                            startWaiting(Langue.programming + " " + fr.ProgName + " / " + fr.ProgNum);
+                            startWaiting(Langue.programming + " " + dialog.ProgName + " / " + dialog.ProgNum);
                             this.checkPort();
                             oxy_demandeConnexion();
                             // The image is 8 * 320 = 2560 bytes: a 36-byte header (3 marker bytes,
@@ -501,7 +500,7 @@ namespace cyteVik
                             // Padding guarantees at least 24 characters so the copy below cannot
                             // run past the end of a short name; names longer than 24 are cut, and
                             // each character is truncated to its low byte.
-                            string name = fr.ProgName.PadRight(25);
+                            string name = dialog.ProgName.PadRight(25);
                             data[0] = 0x01;
                             data[1] = 0x01;
                             data[2] = 0x01;
@@ -514,13 +513,13 @@ namespace cyteVik
                             {
                                 // Each emergency value is stored little-endian in two bytes, e.g.
                                 // 300 becomes 0x2C then 0x01.
-                                data[28 + p * 2] = (byte)(fr.Emergency[p] & 0xff);
-                                data[28 + p * 2 + 1] = (byte)(fr.Emergency[p] >> 8);
+                                data[28 + p * 2] = (byte)(dialog.Emergency[p] & 0xff);
+                                data[28 + p * 2 + 1] = (byte)(dialog.Emergency[p] >> 8);
                             }
                             int index = 36;
                             int indexfin = 0;
-                            var br = new byte[4];
-                            var td = new TimeSpan(0);
+                            var record = new byte[4];
+                            var previousStart = new TimeSpan(0);
                             // The module holds at most 600 records; shots beyond that are silently
                             // left out, and the padding loop below fills the remainder up to 600.
                             var nbTir = Math.Min(600, this.tirs.Count);
@@ -529,14 +528,14 @@ namespace cyteVik
                             {
                                 var t = this.tirs.Items[i].Item;
                                 // Records carry the gap since the previous shot, not an absolute
-                                // time, so td must advance on every item including delays and user
-                                // pauses.
-                                var duree = (t.getAbsoluteStart()).Subtract(td);
+                                // time, so previousStart must advance on every item including
+                                // delays and user pauses.
+                                var duree = (t.getAbsoluteStart()).Subtract(previousStart);
                                 // Gap is rounded to tenths of a second, e.g. 1.26 s gives
                                 // (int)(0.5 + 12.6) = 13; it is written in two bytes, so a gap
                                 // above 6553.5 s loses its high bits.
                                 var timing = (int)(0.5 + duree.TotalSeconds * 10);
-                                td = t.getAbsoluteStart();
+                                previousStart = t.getAbsoluteStart();
                                 byte flag = 0x00;
                                 // 0x80 marks the last real record of the list.
                                 if (i == nbTir - 1)
@@ -545,30 +544,30 @@ namespace cyteVik
                                 }
                                 // 0x20 is set on the first record and on the first record after a
                                 // user pause; mem stays true until a bomb record clears it.
-                                if (i == 0 || mem == true)
+                                if (i == 0 || mem)
                                 {
                                     flag |= 0x20;
                                 }
                                 if (t.GetType() == typeof(BombTool))
                                 {
-                                    var bom = (t as BombTool);
+                                    var bomb = (t as BombTool);
                                     // The high byte combines the flags with the upper bits of the
                                     // line number, so a line number must fit below 0x20 in its
                                     // high byte to avoid colliding with the flag bits.
-                                    br[3] = (byte)(flag | (bom.Ligne >> 8));
-                                    br[2] = (byte)(bom.Ligne & 0xff);
-                                    br[1] = (byte)(timing >> 8);
-                                    br[0] = (byte)(timing & 0xff);
+                                    record[3] = (byte)(flag | (bomb.Ligne >> 8));
+                                    record[2] = (byte)(bomb.Ligne & 0xff);
+                                    record[1] = (byte)(timing >> 8);
+                                    record[0] = (byte)(timing & 0xff);
                                     mem = false;
                                 }
                                 else if (t.GetType() == typeof(DelayTool))
                                 {
                                     // 0x40 marks a delay record; it has no line number.
                                     flag |= 0x40;
-                                    br[3] = (byte)(flag);
-                                    br[2] = 0;
-                                    br[1] = (byte)(timing >> 8);
-                                    br[0] = (byte)(timing & 0xff);
+                                    record[3] = (byte)(flag);
+                                    record[2] = 0;
+                                    record[1] = (byte)(timing >> 8);
+                                    record[0] = (byte)(timing & 0xff);
                                 }
                                 else if (t.GetType() == typeof(UserTool))
                                 {
@@ -579,7 +578,7 @@ namespace cyteVik
                                 }
                                 for (int j = 0; j < 4; j++)
                                 {
-                                    data[index + j] = br[j];
+                                    data[index + j] = record[j];
                                 }
                                 index += 4;
                                 indexfin++;
@@ -588,19 +587,19 @@ namespace cyteVik
                             // number and a zero gap, starting at the first unused slot.
                             for (int i = indexfin; i < 600; i++)
                             {
-                                br[3] = (byte)(0x20 | (byte)(i >> 8));
-                                br[2] = (byte)(i & 0xff);
-                                br[1] = 0x00;
-                                br[0] = 0x00;
+                                record[3] = (byte)(0x20 | (byte)(i >> 8));
+                                record[2] = (byte)(i & 0xff);
+                                record[1] = 0x00;
+                                record[0] = 0x00;
                                 for (int j = 0; j < 4; j++)
                                 {
-                                    data[index + j] = br[j];
+                                    data[index + j] = record[j];
                                 }
                                 index += 4;
                             }
                             var baseAdress = eBaseAdress.prog0;
                             // A program number outside 0..3 keeps the default prog0 address.
-                            switch (fr.ProgNum)
+                            switch (dialog.ProgNum)
                             {
                                 case 0:
                                     {
@@ -677,9 +676,9 @@ namespace cyteVik
 
         void exportTirFile(string file)
         {
-            using (var fr = new progTortefenForm(Path.GetFileNameWithoutExtension(this.projectName),false))
+            using (var dialog = new progTortefenForm(Path.GetFileNameWithoutExtension(this.projectName),false))
             {
-                DialogResult res = fr.ShowDialog();
+                DialogResult res = dialog.ShowDialog();
                 if (res == System.Windows.Forms.DialogResult.OK)
                 {
                     /*
@@ -705,7 +704,7 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
                     var output = new List<string>();
                     output.Add("VersionFichier ; 3");
                     output.Add("TypeAppareil ; Tortefen");
-                    output.Add("TitreListeTir ; " + fr.ProgName);
+                    output.Add("TitreListeTir ; " + dialog.ProgName);
                     output.Add("NumeroSerie ; ");
                     output.Add("Version ; ");
                     output.Add("#Debut du tableau des tirs");
@@ -717,38 +716,35 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
                     // index.
                     var index = 7;
                     output.Add("# Commande; Numéro du tir de secours; Numéro de voie de secours");
-                    output.Add("VoieSecour ; 0 ; " + fr.Emergency[0]);
-                    output.Add("VoieSecour ; 1 ; " + fr.Emergency[1]);
-                    output.Add("VoieSecour ; 2 ; " + fr.Emergency[2]);
-                    output.Add("VoieSecour ; 3 ; " + fr.Emergency[3]);
+                    output.Add("VoieSecour ; 0 ; " + dialog.Emergency[0]);
+                    output.Add("VoieSecour ; 1 ; " + dialog.Emergency[1]);
+                    output.Add("VoieSecour ; 2 ; " + dialog.Emergency[2]);
+                    output.Add("VoieSecour ; 3 ; " + dialog.Emergency[3]);
                     output.Add("#N° de la ligne; Type de la voie; Retard de la voie; Description");
                     output.Add("NumVoie ; TypeVoie ; Retard ; Description");
                     var sb = new StringBuilder();
-                    var td = new TimeSpan(0);
-                    var add = new TimeSpan(0);
+                    var previousStart = new TimeSpan(0);
                     var suppShot = 0;
                     var mem = true;
                     var suppReal = 0;
                     for (int i = 0; i < nbTir; i++)
                     {
                         var t = this.tirs.Items[i].Item;
-                        var duree = (t.getAbsoluteStart()).Subtract(td);
-                        // add is never changed from zero here, so it has no effect on the gap.
-                        duree = duree.Add(add);
+                        var duree = (t.getAbsoluteStart()).Subtract(previousStart);
                         var timing = (int)(0.5 + duree.TotalSeconds * 10);
-                        var sound = (int)1;
+                        var sound = 1;
                         // The first shot and the first shot after a user pause get sound type 0;
                         // every other bomb gets 1.
-                        if (i == 0 || mem == true)
+                        if (i == 0 || mem)
                         {
-                            sound = (int)0;
+                            sound = 0;
                         }
                         // Only bombs produce output lines; delays and other items are counted in
                         // suppReal and delays are listed to the user as unavailable.
                         if (t.GetType() == typeof(BombTool))
                         {
-                            var bom = (t as BombTool);
-                            output.Add(bom.Ligne + " ; " + sound + " ; " + (timing / 10d) + " ; " + bom.Name + " (" + bom.Information + ")");
+                            var bomb = (t as BombTool);
+                            output.Add(bomb.Ligne + " ; " + sound + " ; " + (timing / 10d) + " ; " + bomb.Name + " (" + bomb.Information + ")");
                             suppShot++;
                             mem = false;
                         }
@@ -757,14 +753,14 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
                             if (t.GetType() == typeof(DelayTool))
                             {
                                 suppReal++;
-                                var del = (t as DelayTool);
-                                sb.AppendLine(del.Name + " (" + del.Information + ")  : shot number" + del.IndexTir + " " + Langue.unavailable);
+                                var delay = (t as DelayTool);
+                                sb.AppendLine(delay.Name + " (" + delay.Information + ")  : shot number" + delay.IndexTir + " " + Langue.unavailable);
                             }
                             else if (t.GetType() == typeof(UserTool))
                             {
                                 // A user pause resets the reference time, so the next bomb's delay
                                 // is measured from the pause, not from the previous bomb.
-                                td = t.getAbsoluteStart();
+                                previousStart = t.getAbsoluteStart();
                                 mem = true;
                             }
                             else
@@ -781,9 +777,7 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
                     // the number of bombs actually written.
                     if (suppReal > 0 || suppShot != nbTir)
                     {
-                        var newToutput = output.ToArray();
-                        newToutput[index] = "NbTir ; " + (suppShot).ToString();
-                        output = new List<string>(newToutput);
+                        output[index] = "NbTir ; " + suppShot.ToString();
                     }
 
                     using (var fw= new StreamWriter(file))
@@ -880,7 +874,7 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
             {
                 // Parse only validates; an invalid entry restores the current value so the parse
                 // below cannot fail on the same text.
-                var start = TimeSpan.Parse(this.audioStartTextBox.Text.Trim());
+                TimeSpan.Parse(this.audioStartTextBox.Text.Trim());
             }
             catch
             {
@@ -896,7 +890,7 @@ VoieSecour ; 0 ; 11  // Tir n°5 comme premier tir de secours
             {
                 try
                 {
-                    var start = TimeSpan.Parse(this.audioStartTextBox.Text.Trim());
+                    TimeSpan.Parse(this.audioStartTextBox.Text.Trim());
                 }
                 catch
                 {
