@@ -95,19 +95,19 @@ namespace cyteVik
                     bombListView.Columns[3].Text = Langue.selecterInfo;
                     cancelButton.Text = Langue.cancel;
 
-                    StringBuilder unreadbles = new StringBuilder();
+                    StringBuilder unreadableLines = new StringBuilder();
                     char[] charSeparators = new char[] { '\n' };
                     char[] colSeparators = new char[] { ';', '\t' };
                     using (StreamReader sr = File.OpenText(Parameters.dataBase))
                     {
-                        string readed = sr.ReadToEnd();
+                        string text = sr.ReadToEnd();
                         // Every comma in the file becomes a dot, notes included, so "0,5" parses
                         // as a decimal fraction of a second. A comma can therefore never act as a
                         // column separator.
-                        string readed2 = readed.Replace(',', '.');
+                        string textWithDots = text.Replace(',', '.');
                         // Splitting on '\n' alone leaves a '\r' on Windows line ends; the Trim of
                         // each line removes it.
-                        string[] lines = readed2.Split(charSeparators);
+                        string[] lines = textWithDots.Split(charSeparators);
 
                         using (waiterForm wf = new waiterForm())
                         {
@@ -118,7 +118,7 @@ namespace cyteVik
                             int currentIndex = 0;
                             wf.updateProgress(0);
 
-                            foreach (string linea in lines)
+                            foreach (string rawLine in lines)
                             {
                                 currentIndex++;
 
@@ -130,7 +130,7 @@ namespace cyteVik
                                     wf.updateProgress(dialogPos);
                                 }
 
-                                string line = linea.Trim();
+                                string line = rawLine.Trim();
                                 // Blank lines and lines holding only whitespace are skipped and
                                 // produce no message, but they still count in the line numbers
                                 // that are reported.
@@ -185,7 +185,7 @@ namespace cyteVik
                                     {
                                         // A bad line is reported with its 1-based number and then
                                         // skipped, so one faulty row never stops the load.
-                                        unreadbles.AppendLine("(" + currentIndex + ") : " + ex.Message);
+                                        unreadableLines.AppendLine("(" + currentIndex + ") : " + ex.Message);
                                     }
                                 }
                             }
@@ -197,9 +197,9 @@ namespace cyteVik
                         loaded = true;
                     }//sr
 
-                    if (unreadbles.Length > 0)
+                    if (unreadableLines.Length > 0)
                     {
-                        CYMessageBox.Show(unreadbles.ToString(), Langue.Tortefen);
+                        CYMessageBox.Show(unreadableLines.ToString(), Langue.Tortefen);
                     }
                 }
                 catch (Exception ex)

@@ -22,8 +22,8 @@ namespace cyteVik
         [Browsable(false), XmlElement("BombStartBefore")]
         public string BombStartBeforeTicks
         {
-            get { return Helper.SerializeDateTime(BombStartBefore); }
-            set { BombStartBefore = Helper.DeserializeDateTime(value); }
+            get { return Helper.SerializeTimeSpan(BombStartBefore); }
+            set { BombStartBefore = Helper.DeserializeTimeSpan(value); }
         }
 
         public BombTool() : base(Langue.bombTool)

@@ -241,12 +241,12 @@ namespace cyteVik
             return Color.Empty;
         }
 
-        internal static String SerializeDateTime(TimeSpan ts)
+        internal static String SerializeTimeSpan(TimeSpan ts)
         {
             return ts.Ticks.ToString();
         }
 
-        internal static TimeSpan DeserializeDateTime(String value)
+        internal static TimeSpan DeserializeTimeSpan(String value)
         {
             return TimeSpan.FromTicks(long.Parse(value));
         }
@@ -263,7 +263,6 @@ namespace cyteVik
             {
                 StringBuilder sb = new StringBuilder();
                 FieldInfo[] arfi = static_class.GetFields(BindingFlags.Static | BindingFlags.Public);
-                int itt = 0;
                 foreach (FieldInfo fi in arfi)
                 {
                     Object o = fi.GetValue(null);
@@ -277,7 +276,6 @@ namespace cyteVik
                     }
 
                     sb.AppendLine(fi.Name + "=" + o);
-                    itt++;
                 }
                 res = sb.ToString();
             }

@@ -13,7 +13,7 @@ namespace cyteVik
 
         internal static void setMemoryPosition(TimeSpan ts, string project)
         {
-            File.WriteAllLines(file, new string[] { project, Helper.SerializeDateTime(ts) });
+            File.WriteAllLines(file, new string[] { project, Helper.SerializeTimeSpan(ts) });
         }
 
         internal static bool getMemoryPosition(out TimeSpan ts, string project)
@@ -24,7 +24,7 @@ namespace cyteVik
                 string[] lines = File.ReadAllLines(file);
                 if (lines.Length < 2 || lines[0] != project)
                     return false;
-                ts = Helper.DeserializeDateTime(lines[1]);
+                ts = Helper.DeserializeTimeSpan(lines[1]);
                 return true;
             }
             catch (Exception)

@@ -32,8 +32,6 @@ namespace cyteVik
         {
             waiter = _waiter;
 
-            string tempFolder = Path.GetTempPath();
-
             _audioFile = string.Empty;
             _stream = null;
             _tools = null;
@@ -46,15 +44,15 @@ namespace cyteVik
                 _waiter.updateTitle("Loading parameters");
 
                 // importe les paramètres
-                string st = ExtractTextFromZip(zip, "Parameters.xml");
+                string parameters = ExtractTextFromZip(zip, "Parameters.xml");
                 // Parameters are restored before the shots so static timing and display values are
                 // in place first.
-                Helper.StaticLoad(typeof(Parameters), st);
+                Helper.StaticLoad(typeof(Parameters), parameters);
 
                 // importe les notes
-                string nbTirsT = ExtractTextFromZip(zip, "tirs.txt");	// importe le nb de tirs
+                string countText = ExtractTextFromZip(zip, "tirs.txt");	// importe le nb de tirs
                 // Throws on a missing or non-numeric count, aborting the load.
-                int nbTirs = int.Parse(nbTirsT);
+                int nbTirs = int.Parse(countText);
 
                 _waiter.updateTitle("Loading shot information");
 
@@ -64,20 +62,20 @@ namespace cyteVik
                 // récupère les informations des tirs
                 for (int nt = 0; nt < nbTirs; nt++)
                 {
-                    string cs = string.Empty;
+                    string typeName = string.Empty;
                     // The entry comment holds the full type name of the shot, written at save
                     // time, and selects the type to deserialize into.
-                    string text = ExtractTextFromZip(zip, "Tir_" + nt + "_content.xml", ref cs);
+                    string text = ExtractTextFromZip(zip, "Tir_" + nt + "_content.xml", ref typeName);
 
                     _tools[nt] = null;
-                    if (string.IsNullOrEmpty(cs))
+                    if (string.IsNullOrEmpty(typeName))
                         throw (new Exception("Invalid project, tir=" + nt));
 
                     // bon désolé c'est fonctionnel mais en CS ça craint
-                    if (cs.CompareTo(typeof(BombTool).FullName) == 0) _tools[nt] = new BombTool();
-                    else if (cs.CompareTo(typeof(UserTool).FullName) == 0) _tools[nt] = new UserTool();
-                    else if  (cs.CompareTo(typeof(DelayTool).FullName) == 0) _tools[nt] = new DelayTool();
-                    else throw new Exception("Unknow type read : " + cs);
+                    if (typeName.CompareTo(typeof(BombTool).FullName) == 0) _tools[nt] = new BombTool();
+                    else if (typeName.CompareTo(typeof(UserTool).FullName) == 0) _tools[nt] = new UserTool();
+                    else if  (typeName.CompareTo(typeof(DelayTool).FullName) == 0) _tools[nt] = new DelayTool();
+                    else throw new Exception("Unknow type read : " + typeName);
 
                     // The placeholder instance only supplies the runtime type; it is replaced by
                     // the deserialized object.
@@ -148,23 +146,21 @@ namespace cyteVik
             comment = ze.Comment;
 
             System.IO.MemoryStream sfile = new System.IO.MemoryStream();
-            sfile.Position = 0;
-            sfile.SetLength(0);
             ze.Extract(sfile);
             sfile.Position = 0;
 
             // conversion
-            byte[] st = sfile.ToArray();
+            byte[] bytes = sfile.ToArray();
 
             string ret = string.Empty;
 
             try
             {
-                ret = textEncoding.GetString(st);
+                ret = textEncoding.GetString(bytes);
             }
             catch (System.Text.DecoderFallbackException)
             {
-                ret = oneByteEncoding.GetString(st);
+                ret = oneByteEncoding.GetString(bytes);
             }
 
             return(ret);
@@ -238,8 +234,8 @@ namespace cyteVik
 
                 _waiter.updateTitle("Saving parameters");
 
-                string st = Helper.StaticSave(typeof(Parameters));
-                zip.AddEntry("Parameters.xml", st, textEncoding);
+                string parameters = Helper.StaticSave(typeof(Parameters));
+                zip.AddEntry("Parameters.xml", parameters, textEncoding);
 
                 _waiter.updateTitle("Storing file");
 

@@ -31,15 +31,15 @@ namespace cyteVik
         [Browsable(false), XmlElement("StartTime")]
         public string StartTimeTicks
         {
-            get { return Helper.SerializeDateTime(StartTime); }
-            set { StartTime = Helper.DeserializeDateTime(value); }
+            get { return Helper.SerializeTimeSpan(StartTime); }
+            set { StartTime = Helper.DeserializeTimeSpan(value); }
         }
 
         [Browsable(false), XmlElement("Duration")]
         public string DurationTicks
         {
-            get { return Helper.SerializeDateTime(Duration); }
-            set { Duration = Helper.DeserializeDateTime(value); }
+            get { return Helper.SerializeTimeSpan(Duration); }
+            set { Duration = Helper.DeserializeTimeSpan(value); }
         }
 
         protected ToolBase(string name)
