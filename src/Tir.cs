@@ -26,9 +26,9 @@ namespace cyteVik
         internal static int InfoTirWidth = 35;
         internal static int InfoPanelWidth = 55;
 
-        private Panel p;
-        private Label l;
-        private Label lInfo;
+        private Panel panel;
+        private Label numberLabel;
+        private Label nameLabel;
         private Panel pdessin;
         private bool selected;
         private MouseEventHandler panelMove;
@@ -40,7 +40,7 @@ namespace cyteVik
         private int id=0;
         private int tag = 0;
 
-        public Panel DrawPanel { get { return p; } }
+        public Panel DrawPanel { get { return panel; } }
         internal bool Selected { get { return selected; } }
         internal Panel Pdessin { get { return pdessin; } }
         public ToolBase Item { get { return item; } set { item = value; } }
@@ -51,12 +51,12 @@ namespace cyteVik
         {
             if (item != null)
                 item.Dispose();
-            if (p != null)
-                p.Dispose();
-            if (l != null)
-                l.Dispose();
-            if (lInfo != null)
-                lInfo.Dispose();
+            if (panel != null)
+                panel.Dispose();
+            if (numberLabel != null)
+                numberLabel.Dispose();
+            if (nameLabel != null)
+                nameLabel.Dispose();
             if (pdessin != null)
                 pdessin.Dispose();
         }
@@ -77,50 +77,50 @@ namespace cyteVik
             panelDown = _panelDown;
             panelUp = _panelUp;
 
-            p = new Panel();
-            p.Parent = parent;
-            p.Dock = DockStyle.None;
+            panel = new Panel();
+            panel.Parent = parent;
+            panel.Dock = DockStyle.None;
             // Docking to Top stacks controls by z-order, so the panel is brought to front with
             // docking off and then docked, placing each new row below the existing ones.
-            p.BringToFront();
-            p.Dock = DockStyle.Top;
-            p.Height = Tir.TirPanelHeight;
+            panel.BringToFront();
+            panel.Dock = DockStyle.Top;
+            panel.Height = Tir.TirPanelHeight;
             // Starting at the bottom of the parent's client area keeps the new row after the rows
             // already docked.
-            p.Top = parent.ClientSize.Height;
-            p.Click += panelClick;
+            panel.Top = parent.ClientSize.Height;
+            panel.Click += panelClick;
             // Every sub-control's Tag points back to this Tir, so the shared click handlers can
             // find the row from the sender.
-            p.Tag = this;
+            panel.Tag = this;
 
-            lInfo = new Label();
-            lInfo.Parent = p;
-            lInfo.AutoSize = false;
-            lInfo.Font = Parameters.SmallFont;
-            lInfo.Text = string.Empty;
-            lInfo.TextAlign = ContentAlignment.MiddleLeft;
-            lInfo.Width = Tir.InfoPanelWidth;
-            lInfo.Dock = DockStyle.Left;
-            lInfo.BackColor = Color.LightGray;
-            lInfo.Click += panelClick;
-            lInfo.DoubleClick += panelDblClick;
-            lInfo.Tag = this;
+            nameLabel = new Label();
+            nameLabel.Parent = panel;
+            nameLabel.AutoSize = false;
+            nameLabel.Font = Parameters.SmallFont;
+            nameLabel.Text = string.Empty;
+            nameLabel.TextAlign = ContentAlignment.MiddleLeft;
+            nameLabel.Width = Tir.InfoPanelWidth;
+            nameLabel.Dock = DockStyle.Left;
+            nameLabel.BackColor = Color.LightGray;
+            nameLabel.Click += panelClick;
+            nameLabel.DoubleClick += panelDblClick;
+            nameLabel.Tag = this;
 
-            l = new Label();
-            l.Parent = p;
-            l.AutoSize = false;
-            l.Font = Parameters.SmallFont;
-            l.Text = string.Format("{0}", tag.ToString("D3"));
-            l.TextAlign = ContentAlignment.MiddleLeft;
-            l.Width = Tir.InfoTirWidth;
-            l.Dock = DockStyle.Left;
-            l.BackColor = Color.Silver;
-            l.Click += panelClick;
-            l.DoubleClick += panelDblClick;
-            l.Tag = this;
+            numberLabel = new Label();
+            numberLabel.Parent = panel;
+            numberLabel.AutoSize = false;
+            numberLabel.Font = Parameters.SmallFont;
+            numberLabel.Text = string.Format("{0}", tag.ToString("D3"));
+            numberLabel.TextAlign = ContentAlignment.MiddleLeft;
+            numberLabel.Width = Tir.InfoTirWidth;
+            numberLabel.Dock = DockStyle.Left;
+            numberLabel.BackColor = Color.Silver;
+            numberLabel.Click += panelClick;
+            numberLabel.DoubleClick += panelDblClick;
+            numberLabel.Tag = this;
 
             pdessin = new Panel();
-            pdessin.Parent = p;
+            pdessin.Parent = panel;
             pdessin.Dock = DockStyle.Fill;
             pdessin.Click += panelClick;
             pdessin.Tag = this;
@@ -132,22 +132,22 @@ namespace cyteVik
         internal void Select()
         {
             selected = true;
-            l.BackColor = Color.LightGray;
-            p.BorderStyle = BorderStyle.FixedSingle;
+            numberLabel.BackColor = Color.LightGray;
+            panel.BorderStyle = BorderStyle.FixedSingle;
             // Mono recreates the panel on a border change and puts the drawing above the labels
-            l.BringToFront(); lInfo.BringToFront();
-            p.BackColor = Color.LightGray;
-            p.Invalidate();
-            p.Refresh();
+            numberLabel.BringToFront(); nameLabel.BringToFront();
+            panel.BackColor = Color.LightGray;
+            panel.Invalidate();
+            panel.Refresh();
         }
         internal void Unselect()
         {
             selected = false;
-            l.BackColor = Color.Silver;
-            p.BorderStyle = BorderStyle.None;
-            l.BringToFront(); lInfo.BringToFront();
-            p.Invalidate();
-            p.Refresh();
+            numberLabel.BackColor = Color.Silver;
+            panel.BorderStyle = BorderStyle.None;
+            numberLabel.BringToFront(); nameLabel.BringToFront();
+            panel.Invalidate();
+            panel.Refresh();
             // Restores the alternating row colour, since Select overwrote the panel background
             // with LightGray.
             UpdateBackColor();
@@ -156,7 +156,7 @@ namespace cyteVik
         {
             // Row parity comes from the vertical position, e.g. Top 46 with height 23 gives row 2,
             // which is even and so Pink.
-            p.BackColor = ((p.Top / Tir.TirPanelHeight) & 1) == 1 ? Color.BlanchedAlmond : Color.Pink;
+            panel.BackColor = ((panel.Top / Tir.TirPanelHeight) & 1) == 1 ? Color.BlanchedAlmond : Color.Pink;
         }
         internal void Assign(ToolBase t)
         {
@@ -187,11 +187,11 @@ namespace cyteVik
 
         internal void UpdateInfos()
         {
-            if (item!=null && l!=null && lInfo!=null)
+            if (item!=null && numberLabel!=null && nameLabel!=null)
             {
-                l.Text = string.Format("{0}", item.IndexTir.ToString("D3"));
-                lInfo.Text = item.Name;
-                lInfo.BackColor = item.isValid() ? Color.LightGray : Color.LightSalmon;
+                numberLabel.Text = string.Format("{0}", item.IndexTir.ToString("D3"));
+                nameLabel.Text = item.Name;
+                nameLabel.BackColor = item.isValid() ? Color.LightGray : Color.LightSalmon;
             }
 
         }

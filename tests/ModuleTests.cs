@@ -53,7 +53,7 @@ namespace cyteVik.Tests
     }
 
     /// <summary>
-    /// The jobs of the firing module through the real form against the stand-in: the port and
+    /// The firing module through the real form against the stand-in: the port and
     /// its check, the module tab, programming, the live show and the simulation; then the rules
     /// of the protocol.
     /// </summary>
